@@ -1,0 +1,21 @@
+using UnityEngine;
+
+public class CamContrl : MonoBehaviour {
+	public GameObject player;
+	// Use this for initialization
+	void Start () 
+	{
+	}
+    /// <summary>
+    /// Follows player the same way Vehicles2DExample follows its vehicle. player must be assigned.
+    /// </summary>
+    void FixedUpdate()
+    {
+        //restart current scene ... BRUTAL!
+        if (Input.GetKeyDown(KeyCode.R))
+            Application.LoadLevel(Application.loadedLevelName);
+
+        //simple camera movement
+        Camera.main.transform.position = Vector3.Lerp(Camera.main.transform.position, new Vector3(player.transform.position.x, player.transform.position.y, -10), (Time.deltaTime * 15));
+    }
+}
