@@ -4,7 +4,7 @@ using UnityEngine;
 public class PlayerController : MonoBehaviour
 {
     public SJoystick moveJoystick;
-    public SButton button;
+    public SButtonCS button;
     public float speed;
     public float jumpSpeed;
     public float gravity;

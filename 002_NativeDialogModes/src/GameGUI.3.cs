@@ -1,99 +1,10 @@
 using UnityEngine;
 using PlayerIOClient;
-using PrefsEditor;
 using System;
 
 public partial class GameGUI : MonoBehaviour {
 
-	public Texture infoAfterFirstTraceRu;
-	public Texture infoAfterFirstTraceEn;
-	bool isInfo;
-	public AudioClip[] buttonSound;
-	public AudioSource ButtonSound;
-
-	public GameData _gameData;
-	public Color Color_One;
-	public Color Color_Four;
-	public Font LightFont;
-	public Font BolthFont;
-	public Texture Gold;
-	public Texture Cristall;
-	public GUIStyle PageBg;
-	public GUIStyle PopupBg;
-	public GUIStyle ClearText;
-	public GUIStyle Button;
-	public string menuPosition;
-
-	public float CaruFinish; 
-	public float koef; 
-	int _GlobalItemPos;
-
-	Texture[] _itemTexture;
-	float[] _itemCost;
-	bool[] _itemBought;
-	int[] _itemMedal;
-	int[] _itemWheel;
-	int[] _itemGoldBonuseCrystal;
-	int[] _itemSilverBonuseCrystal;
-	int[] _itemGoldBonuseGold;
-	int[] _itemSilverlBonuse;
-	int[] _itemBronseBonuse;
-	int[] _itemMoto;
-	bool[] _ifMedal;
-
-	public bool TourBonuseSet;
-	public bool[] BonuseTourFirst;
-	public bool[] BonuseTourSecond;
-	public bool[] BonuseTourThird;
-	bool TournireBonusBronze;
-	bool TournireBonusSilver;
-	bool TournireBonusGolden;
-	int NumTournire;
-	public string[] HelpText;
-	public string[] InfoLangText;
-	public string[] HelpButtonText;
-	bool _Concret;
-	bool CommingSoon;
-	public GUIStyle GreenBtn;
-	public GUIStyle BlueBtn;
-
-	public Texture PazzleBonuce;
-
-	public GUIStyle DayliButton;
-	public Texture DayliBg;
-	public Texture DayliOld;
-
-	public GUIStyle ActionButton;
-	bool STOCK_WORK;
-	bool STOCK_SHOW;
-	GameData.StockData STOCK_DATA;
-	public DateTime LastExit;
-
-	bool Sale;
-	public Texture SaleCard;
-	public Texture SaleTicket;
-
-	public GUIStyle ConcretGUI_No_Btn;
-	public GUIStyle ConcretGUI_Yes_Btn;
 	string oldPos = ""; 
-
-	string _DataType;
-	string _BuyPosition;
-	int _TourNumber;
-	int _MinuseMoney;
-	float goldUpcount;
-	float medalUpcount;
-	int MotoData;
-	int WheelData;
-	int MedalData;
-	int BuyingPackIndex;
-	public string CommingSoonText;
-	public Texture Medal_Bg_Up_Gold;
-	public Texture Medal_Bg_Up_Silver;
-	public Texture Medal_Bg_Up_Bronze;
-
-	int NumPack;
-	public float _correct;
 	/// <summary>
 	/// The layout is fixed at 1920x1080 with sizes scaled by _correct. ClearText is a shared style,
 	/// so its font, size and colour are restored at the end for other screens.
@@ -445,7 +356,6 @@ public partial class GameGUI : MonoBehaviour {
 		GameData.MyMedal += (int)medalUpcount;
 		MoneyDataSet();
 	}
-	int SaleItemBuyingIndex;
 	void ConcretGUI () {
 		GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b,0.7f);
 		GUI.color = new Color(GUI.color.r, GUI.color.g, GUI.color.b, 1);

@@ -3,10 +3,8 @@ using System.Security.Cryptography;
 using System.Text;
 using UnityEngine;
 using PlayerIOClient;
-using Facebook;
 public partial class GameGUI : MonoBehaviour {
 
-    public float _correct;
 
     void In_AppGUI() {
 

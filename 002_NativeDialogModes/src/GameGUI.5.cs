@@ -1,7 +1,6 @@
 using UnityEngine;
 using System;
 using PlayerIOClient;
-using Facebook;
 public partial class GameGUI : MonoBehaviour {
 	#region MainMenu
 	/// <summary>

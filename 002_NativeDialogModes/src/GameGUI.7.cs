@@ -372,6 +372,36 @@ public void FreePurchase()
 
 	public void BuyMotoOfferGUI()
 	{
+		GameData.TurnamentData Offer = _gameData._TurnamentData[PlayerPrefs.GetInt("Tournament")];
+		bool isGold = Offer.CostGold != 0;
+		GUI.Box(new Rect(485, 110, 950, 860), "", PopupBg);
+		ClearText.fontSize = 60;
+		ClearText.fontStyle = FontStyle.Bold;
+		ClearText.alignment = TextAnchor.MiddleCenter;
+		GUI.Box(new Rect(360, 130, 1200, 80), Offer.Text1, ClearText);
+		ClearText.fontSize = 40;
+		GUI.Box(new Rect(360, 200, 1200, 60), Offer.Text2, ClearText);
+		GUI.DrawTexture(new Rect(660, 260, 600, 316), Offer.isWheel ? _gameData._WheelData[Offer.BuyIndex]._itemTexture : _gameData._BikeData[Offer.BuyIndex]._itemTexture);
+		GUI.Box(new Rect(360, 580, 1200, 60), Offer.Text3, ClearText);
+		GUI.Box(new Rect(360, 630, 1200, 100), Offer.Text4, ClearText);
+		GUI.Box(new Rect(360, 730, 1200, 60), "" + (isGold ? Offer.CostGold : Offer.CostCrystall), ClearText);
+		GUI.DrawTexture(new Rect(1010, 730, 60, 60), isGold ? Gold : Cristall);
+		if(GUI.Button(new Rect(730 - 100 * _correct, 830, 200 * _correct, 60 * _correct), Offer.BtnNo, GreenBtn))
+		{
+			BuyMotoOffer = false;
+			ButtonSound.clip = buttonSound[1]; ButtonSound.enabled = true; ButtonSound.Play();
+		}
+		if(GUI.Button(new Rect(1190 - 100 * _correct, 830, 200 * _correct, 60 * _correct), Offer.BtnYes, GreenBtn))
+		{
+			BuyMotoOffer = false;
+			oldPos = menuPosition;
+			_BuyPosition = Offer.isWheel ? "Detal" : "Bike";
+			_TourNumber = Offer.BuyIndex;
+			_DataType = isGold ? "Gold" : "Brilliant";
+			_MinuseMoney = isGold ? Offer.CostGold : Offer.CostCrystall;
+			_Concret = true;
+			ButtonSound.clip = buttonSound[0]; ButtonSound.enabled = true; ButtonSound.Play();
+		}
 	}
 	
 	void Login()
@@ -381,7 +411,15 @@ public void FreePurchase()
 
 	void SaleGUI()
 	{
-	
+		SaleGUIPosition(STOCK_DATA.First, 0, -1);
+		SaleGUIPosition(STOCK_DATA.Second, 1, 0);
+		SaleGUIPosition(STOCK_DATA.Third, 2, 1);
+		if(GUI.Button(new Rect(1400, 30, 100 * _correct, 100 * _correct), "", Close))
+		{
+			Sale = false;
+			menuPosition = "MainMenu";
+			ButtonSound.clip = buttonSound[2]; ButtonSound.enabled = true; ButtonSound.Play();
+		}
 	}
 	
 	//Все окна

@@ -377,7 +377,6 @@ public partial class GameGUI : MonoBehaviour
 	
 	public GUIStyle ConcretGUI_Yes_Btn;
 
-	private string oldPos;
 	
 	private string _DataType;
 	

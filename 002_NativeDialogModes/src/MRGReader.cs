@@ -34,6 +34,7 @@ public class MRGReader : MonoBehaviour {
         // hosts, which Unity targets usually are.
         isEndian = BitConverter.IsLittleEndian;
 
+        pth = Path.Combine(Application.dataPath, mrg.name);
         file = File.Open(pth, FileMode.Open);
         stream = new BinaryReader(file);
 

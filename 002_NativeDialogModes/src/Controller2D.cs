@@ -5,7 +5,7 @@ using UnityEngine;
 /// MotoBuilder.
 /// </summary>
 [RequireComponent(typeof(MotoBuilder))]
-public class MotoController : MonoBehaviour {
+public class Controller2D : MonoBehaviour {
 
 	private MotoBuilder par;
 	
@@ -24,6 +24,12 @@ public class MotoController : MonoBehaviour {
     public float vertical;
     public float horizontal;
 	public float space;
+
+	// The switch of the controls: the same switch as enabled, under the name some callers use.
+	public bool Enabled {
+		get { return enabled; }
+		set { enabled = value; }
+	}
 
     public bool HullGrounded = false;
     public bool BackWheelGrounded = false;
