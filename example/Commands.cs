@@ -43,12 +43,12 @@ namespace Example
 					case "type": TypeText(rest); break;
 					case "key": Key(rest); break;
 					case "touch": Touch(rest); break;
-					case "screen": Screen(); break;
+					case "screen": PrintScreen(); break;
 					case "prefs": Prefs(); break;
 					case "get": Get(rest); break;
 					case "set": Set(rest); break;
 					case "call": Call(rest); break;
-					case "new": Scenes.Make(rest); Console.WriteLine("new " + rest); break;
+					case "new": New(rest); break;
 					case "add": Add(rest); break;
 					case "trigger": Trigger(rest); break;
 					case "collide": Collide(rest); break;
@@ -60,12 +60,13 @@ namespace Example
 					default: throw new CommandError("unknown command " + name);
 				}
 			}
-			catch (CommandError e) { Console.WriteLine("error: " + e.Message); }
-			catch (TargetInvocationException e) { Console.WriteLine("Exception: " + e.InnerException); }
-			catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException || e is JsonException)
+			catch (Exception e) when (e is CommandError || e is FormatException || e is OverflowException || e is JsonException)
 			{
 				Console.WriteLine("error: " + e.Message);
 			}
+			// What a script throws from a call or a delivered message is printed as the engine does.
+			catch (TargetInvocationException e) { Console.WriteLine("Exception: " + e.InnerException); }
+			catch (Exception e) { Console.WriteLine("Exception: " + e); }
 			if (EngineHost.QuitRequested) Console.WriteLine("quit: Application.Quit");
 			return !EngineHost.QuitRequested;
 		}
@@ -121,7 +122,7 @@ namespace Example
 		static void Key(string rest)
 		{
 			List<string> a = Tokens(rest, 1);
-			KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), a[0], true);
+			KeyCode key = (KeyCode)Enum(typeof(KeyCode), a[0]);
 			int n = a.Count > 1 ? Int(a[1]) : 1;
 			EngineHost.HoldKey(key, n);
 			Frames(n);
@@ -132,14 +133,14 @@ namespace Example
 		static void Touch(string rest)
 		{
 			List<string> a = Tokens(rest, 3);
-			TouchPhase phase = (TouchPhase)Enum.Parse(typeof(TouchPhase), a[2], true);
+			TouchPhase phase = (TouchPhase)Enum(typeof(TouchPhase), a[2]);
 			float dx = a.Count > 4 ? Float(a[3]) : 0, dy = a.Count > 4 ? Float(a[4]) : 0;
 			EngineHost.Touch(Float(a[0]), Float(a[1]), phase, dx, dy);
 			Frames(1);
 			Console.WriteLine("touch " + a[0] + " " + a[1] + " " + phase);
 		}
 
-		static void Screen()
+		static void PrintScreen()
 		{
 			List<GUIItem> items = EngineHost.LastGUI;
 			Console.WriteLine("screen: " + items.Count + " items");
@@ -213,7 +214,7 @@ namespace Example
 						ParameterInfo[] ps = m.GetParameters();
 						for (int i = 0; i < ps.Length; i++) values[i] = Parse(args[i], ps[i].ParameterType);
 					}
-					catch (Exception e) when (e is FormatException || e is OverflowException || e is ArgumentException || e is JsonException || e is CommandError)
+					catch (Exception e) when (e is CommandError || e is FormatException || e is OverflowException || e is JsonException)
 					{
 						continue;
 					}
@@ -224,6 +225,15 @@ namespace Example
 				}
 			}
 			throw new CommandError("no method " + path + " taking " + args.Count + " argument(s) like " + (after == "" ? "none" : after));
+		}
+
+		// new NAME: an empty active object at the origin.
+		static void New(string rest)
+		{
+			string name = Unquote(rest);
+			if (name.Length == 0) throw new CommandError("new NAME");
+			Scenes.Make(name);
+			Console.WriteLine("new " + name);
 		}
 
 		// add OBJECT Component: AddComponent as a loaded scene does it (inspector defaults and
@@ -393,7 +403,7 @@ namespace Example
 				if (text == "0") return false;
 				return bool.Parse(text);
 			}
-			if (type.IsEnum) return Enum.Parse(type, text, true);
+			if (type.IsEnum) return Enum(type, text);
 			if (type.IsPrimitive) return Convert.ChangeType(text, type, Inv);
 			if (type == typeof(Vector2))
 			{
@@ -447,7 +457,7 @@ namespace Example
 			if (value is bool b) return b ? "true" : "false";
 			if (value is float f) return f.ToString(Inv);
 			if (value is double d) return d.ToString(Inv);
-			if (value is Enum || value.GetType().IsPrimitive || value is decimal || value is DateTime) return Convert.ToString(value, Inv);
+			if (value is System.Enum || value.GetType().IsPrimitive || value is decimal || value is DateTime) return Convert.ToString(value, Inv);
 			if (depth >= 2) return "...";
 			if (value is IEnumerable e)
 			{
@@ -507,6 +517,13 @@ namespace Example
 		static string Unquote(string text)
 		{
 			return text.Length >= 2 && text[0] == '"' && text[text.Length - 1] == '"' ? text.Substring(1, text.Length - 2) : text;
+		}
+
+		static object Enum(Type type, string text)
+		{
+			object value;
+			if (!System.Enum.TryParse(type, text, true, out value)) throw new CommandError("no " + type.Name + " " + text);
+			return value;
 		}
 
 		static int Int(string text) { return int.Parse(text.Trim(), NumberStyles.Integer, Inv); }

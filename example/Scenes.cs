@@ -111,6 +111,8 @@ namespace Example
 			Inspector.Add<MRGReader>(camera, r => r.mrg = new UnityEngine.Object { name = "levels.mrg" });
 			CamController follow = Inspector.Add<CamController>(camera);
 
+			// The hit sounds sit on the ground the bike's parts hit (WorldSoundControl reads the
+			// hitting part's tag); the camera's values are set once the bike is built.
 			GameObject ground = GameObject.Find("Ground");
 			AudioSource hit = Source(ground, "_hit"), hit2 = Source(ground, "_hit2"), hitShlem = Source(ground, "_hitShlem");
 			Inspector.Add<WorldSoundControl>(ground, w =>

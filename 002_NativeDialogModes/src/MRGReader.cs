@@ -35,7 +35,7 @@ public class MRGReader : MonoBehaviour {
         isEndian = BitConverter.IsLittleEndian;
 
         pth = Path.Combine(Application.dataPath, mrg.name);
-        file = File.Open(pth, FileMode.Open);
+        file = File.Open(pth, FileMode.Open, FileAccess.Read, FileShare.Read);
         stream = new BinaryReader(file);
 
         readHeader();

@@ -130,7 +130,7 @@ namespace UnityEngine
 				string value = pair.Value is float f ? f.ToString("R", CultureInfo.InvariantCulture) : Convert.ToString(pair.Value, CultureInfo.InvariantCulture);
 				sb.Append(type).Append('\t').Append(Escape(pair.Key)).Append('\t').Append(Escape(value)).Append('\n');
 			}
-			File.WriteAllText(FilePath, sb.ToString(), Encoding.UTF8);
+			File.WriteAllText(FilePath, sb.ToString(), new UTF8Encoding(false));
 		}
 
 		public static void SetInt(string key, int value) { Store[key] = value; }
@@ -151,11 +151,18 @@ namespace UnityEngine
 
 	public static class Debug
 	{
-		public static void Log(object message) { Console.WriteLine(message); }
+		public static void Log(object message) { Console.WriteLine(message ?? "Null"); }
 		public static void LogWarning(object message) { Console.WriteLine("Warning: " + message); }
-		public static void LogException(Exception exception) { Console.WriteLine("Exception: " + exception); }
 		public static void DrawLine(Vector3 start, Vector3 end, Color color) { }
 		public static void DrawRay(Vector3 start, Vector3 dir, Color color) { }
+
+		// The message, then the script's stack without the engine's reflection frames.
+		public static void LogException(Exception exception)
+		{
+			Console.WriteLine("Exception: " + exception.GetType().FullName + ": " + exception.Message);
+			foreach (string line in (exception.StackTrace ?? "").Split('\n'))
+				if (line.Trim().Length > 0 && !line.Contains("System.Reflection.") && !line.Contains("InvokeStub_")) Console.WriteLine(line.TrimEnd());
+		}
 	}
 
 	public static class Gizmos

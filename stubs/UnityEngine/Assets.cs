@@ -21,8 +21,8 @@ namespace UnityEngine
 
 	public class Texture : Object
 	{
-		public virtual int width { get; set; }
-		public virtual int height { get; set; }
+		public int width { get; set; }
+		public int height { get; set; }
 	}
 
 	public class Texture2D : Texture
@@ -77,5 +77,7 @@ namespace UnityEngine
 			playing = animation;
 			return true;
 		}
+
+		public bool IsPlaying(string name) { return name == playing; }
 	}
 }

@@ -82,16 +82,9 @@ namespace UnityEngine
 
 		public static void Box(Rect position, string text) { Record("Box", position, text, null, null); }
 		public static void Box(Rect position, string text, GUIStyle style) { Record("Box", position, text, null, style); }
-		public static void Box(Rect position, Texture image) { Record("Box", position, null, image, null); }
-		public static void Box(Rect position, Texture image, GUIStyle style) { Record("Box", position, null, image, style); }
 
 		public static bool Button(Rect position, string text) { return Clicked(Record("Button", position, text, null, null)); }
 		public static bool Button(Rect position, string text, GUIStyle style) { return Clicked(Record("Button", position, text, null, style)); }
-		public static bool Button(Rect position, Texture image) { return Clicked(Record("Button", position, null, image, null)); }
-		public static bool Button(Rect position, Texture image, GUIStyle style) { return Clicked(Record("Button", position, null, image, style)); }
-
-		public static void Label(Rect position, string text) { Record("Label", position, text, null, null); }
-		public static void Label(Rect position, string text, GUIStyle style) { Record("Label", position, text, null, style); }
 
 		public static void DrawTexture(Rect position, Texture image) { Record("Texture", position, null, image, null); }
 
@@ -145,7 +138,7 @@ namespace UnityEngine
 		public static GUILayoutOption Width(float width) { return new GUILayoutOption { width = width }; }
 		public static GUILayoutOption Height(float height) { return new GUILayoutOption { height = height }; }
 
-		public static void Label(string text, params GUILayoutOption[] options) { GUI.Label(Next(options, 20), text); }
+		public static void Label(string text, params GUILayoutOption[] options) { GUI.Record("Label", Next(options, 20), text, null, null); }
 		public static bool Button(string text, params GUILayoutOption[] options) { return GUI.Button(Next(options, 20), text); }
 
 		public static void BeginArea(Rect screenRect)

@@ -70,9 +70,7 @@ namespace UnityEngine
 
 		public static Vector3 operator +(Vector3 a, Vector3 b) { return new Vector3(a.x + b.x, a.y + b.y, a.z + b.z); }
 		public static Vector3 operator -(Vector3 a, Vector3 b) { return new Vector3(a.x - b.x, a.y - b.y, a.z - b.z); }
-		public static Vector3 operator -(Vector3 a) { return new Vector3(-a.x, -a.y, -a.z); }
 		public static Vector3 operator *(Vector3 a, float d) { return new Vector3(a.x * d, a.y * d, a.z * d); }
-		public static Vector3 operator *(float d, Vector3 a) { return new Vector3(a.x * d, a.y * d, a.z * d); }
 		public static Vector3 operator /(Vector3 a, float d) { return new Vector3(a.x / d, a.y / d, a.z / d); }
 		public static bool operator ==(Vector3 a, Vector3 b) { return (a - b).magnitude < 1e-5f; }
 		public static bool operator !=(Vector3 a, Vector3 b) { return !(a == b); }
@@ -114,22 +112,20 @@ namespace UnityEngine
 		// In radians, not made positive (the old Unity call).
 		public Vector3 ToEulerAngles()
 		{
+			float m12 = 2 * (y * z - w * x), m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
+			float m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z), m00 = 1 - 2 * (y * y + z * z), m20 = 2 * (x * z - w * y);
+			double ex = Math.Asin(Math.Clamp(-m12, -1f, 1f)), ey, ez;
+			if (Math.Abs(m12) < 0.9999f)
 			{
-				float m12 = 2 * (y * z - w * x), m02 = 2 * (x * z + w * y), m22 = 1 - 2 * (x * x + y * y);
-				float m10 = 2 * (x * y + w * z), m11 = 1 - 2 * (x * x + z * z), m00 = 1 - 2 * (y * y + z * z), m20 = 2 * (x * z - w * y);
-				double ex = Math.Asin(Math.Clamp(-m12, -1f, 1f)), ey, ez;
-				if (Math.Abs(m12) < 0.9999f)
-				{
-					ey = Math.Atan2(m02, m22);
-					ez = Math.Atan2(m10, m11);
-				}
-				else
-				{
-					ey = Math.Atan2(-m20, m00);
-					ez = 0;
-				}
-				return new Vector3((float)ex, (float)ey, (float)ez);
+				ey = Math.Atan2(m02, m22);
+				ez = Math.Atan2(m10, m11);
 			}
+			else
+			{
+				ey = Math.Atan2(-m20, m00);
+				ez = 0;
+			}
+			return new Vector3((float)ex, (float)ey, (float)ez);
 		}
 
 		static float Degrees(double radians)
@@ -152,6 +148,11 @@ namespace UnityEngine
 				a.z + (sign * b.z - a.z) * t, a.w + (sign * b.w - a.w) * t);
 			float n = (float)Math.Sqrt(q.x * q.x + q.y * q.y + q.z * q.z + q.w * q.w);
 			return new Quaternion(q.x / n, q.y / n, q.z / n, q.w / n);
+		}
+
+		public override string ToString()
+		{
+			return "(" + x.ToString("F1") + ", " + y.ToString("F1") + ", " + z.ToString("F1") + ", " + w.ToString("F1") + ")";
 		}
 
 		public static Quaternion operator *(Quaternion a, Quaternion b)
@@ -241,16 +242,14 @@ namespace UnityEngine
 		public const float Rad2Deg = (float)(180 / Math.PI);
 
 		public static float Abs(float f) { return Math.Abs(f); }
-		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Sin(float f) { return (float)Math.Sin(f); }
 		public static float Cos(float f) { return (float)Math.Cos(f); }
 		public static float Atan2(float y, float x) { return (float)Math.Atan2(y, x); }
 		public static float Min(float a, float b) { return a < b ? a : b; }
-		public static float Max(float a, float b) { return a > b ? a : b; }
 		public static float Max(params float[] values)
 		{
 			float m = values.Length > 0 ? values[0] : 0;
-			foreach (float v in values) m = Max(m, v);
+			foreach (float v in values) if (v > m) m = v;
 			return m;
 		}
 		public static float Sign(float f) { return f >= 0 ? 1 : -1; }
@@ -267,6 +266,5 @@ namespace UnityEngine
 		public static int seed { set { rng = new System.Random(value); } }
 
 		public static int Range(int min, int max) { return max <= min ? min : rng.Next(min, max); }
-		public static float Range(float min, float max) { return min + (float)rng.NextDouble() * (max - min); }
 	}
 }
