@@ -1,6 +1,7 @@
-// Stand-in for the KTInApp billing plugin (billing, not rebuilt): knows the ids it was given, answers every purchase unpaid and every restore with nothing bought; test-only hook: KTInApp.MarkPaid(productId).
+// Stand-in for the KTInApp billing plugin (billing, not rebuilt): knows the ids it was given, answers every purchase unpaid and every restore with nothing bought, a frame later as a store's dialog does; test-only hook: KTInApp.MarkPaid(productId).
 using System;
 using System.Collections.Generic;
+using UnityEngine;
 
 public class KTInApp
 {
@@ -42,20 +43,37 @@ public class KTInApp
 	{
 		if (Array.IndexOf(productIds, productId) < 0)
 		{
-			KTPurchaseFailed?.Invoke("Unknown product " + productId);
+			Answer(() => KTPurchaseFailed?.Invoke("Unknown product " + productId));
 		}
 		else if (!paid.Contains(productId))
 		{
-			KTPurchaseFailed?.Invoke("Payment not completed for " + productId);
+			Answer(() => KTPurchaseFailed?.Invoke("Payment not completed for " + productId));
 		}
 		else
 		{
-			KTPurchaseSuccessful?.Invoke(productId);
+			Answer(() => KTPurchaseSuccessful?.Invoke(productId));
 		}
 	}
 
 	public void RestorePurchases()
 	{
-		KTRestorePurchaseFailed?.Invoke("No purchases to restore");
+		Answer(() => KTRestorePurchaseFailed?.Invoke("No purchases to restore"));
+	}
+
+	// The store answers on the next frame, after the caller has finished its own work.
+	private static void Answer(Action answer)
+	{
+		new GameObject("KTInApp answer").AddComponent<StoreAnswer>().answer = answer;
+	}
+
+	private class StoreAnswer : MonoBehaviour
+	{
+		public Action answer;
+
+		void Update()
+		{
+			answer();
+			Destroy(gameObject);
+		}
 	}
 }

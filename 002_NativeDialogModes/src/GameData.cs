@@ -297,6 +297,7 @@ public class GameData : MonoBehaviour {
                 MyGold = 0;
                 MyMedal = 0;
                 MyBrilliant = 500;
+                SaveCurrency();
             }
             // Fresh-save defaults are written here. The marker is set to 2 before the bike, wheel
             // and tour tables are seeded, so the next launch loads them.
