@@ -229,6 +229,21 @@ namespace UnityEngine
 			if (method != null) Send(b, method);
 		}
 
+		/// <summary>AddComponent as a loaded scene has it: the inspector's values go in before Awake and OnEnable.</summary>
+		public static Component AddComponent(GameObject go, Type type, Action<Component> inspector)
+		{
+			Component c = (Component)Activator.CreateInstance(type);
+			c.gameObject = go;
+			go.components.Add(c);
+			inspector?.Invoke(c);
+			if (c is MonoBehaviour b)
+			{
+				Send(b, "Awake");
+				if (b.enabled && go.activeInHierarchy) Send(b, "OnEnable");
+			}
+			return c;
+		}
+
 		// Calls a script method by name, whatever its access; what it throws is printed and the frame goes on.
 		internal static void Send(MonoBehaviour b, string name, params object[] args)
 		{

@@ -94,18 +94,7 @@ namespace UnityEngine
 
 		public T AddComponent<T>() where T : Component { return (T)AddComponent(typeof(T)); }
 
-		public Component AddComponent(Type type)
-		{
-			Component c = (Component)Activator.CreateInstance(type);
-			c.gameObject = this;
-			components.Add(c);
-			if (c is MonoBehaviour b)
-			{
-				EngineHost.Send(b, "Awake");
-				if (b.enabled && activeInHierarchy) EngineHost.Send(b, "OnEnable");
-			}
-			return c;
-		}
+		public Component AddComponent(Type type) { return EngineHost.AddComponent(this, type, null); }
 
 		public T GetComponent<T>() { return (T)(object)GetComponent(typeof(T)); }
 
