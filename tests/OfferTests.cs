@@ -148,6 +148,7 @@ public class OfferTests
 			return Ticket;
 		}
 		Assert.StartsWith("АКЦИЯ\n11:59:", Weekday(0, h, h + 1));
+		Assert.StartsWith("АКЦИЯ\n11:59:", Weekday(0, h - 1, h));
 		Assert.Null(Weekday(0, h + 1, h));
 		Assert.Null(Weekday(1, 0, 0));
 		Assert.StartsWith("АКЦИЯ\n1:29:", Weekday(0, 0, 0, 90));

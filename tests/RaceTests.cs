@@ -243,6 +243,9 @@ public class RaceTests
 
 		Play.Do("collide " + Head + " Ground 1", "frames 1");
 		Assert.False(engine.MotoSoundNonAcel.enabled || engine.MotoSoundNonAcel.isPlaying);
+		Assert.False(engine.stop);
+		Play.Do("collide Ground " + Head + " 1");
+		Assert.True(hits._hitShlem.enabled && engine.stop);
 		Play.Do("trigger Finish Moto", "frames 10");
 		Assert.Equal(0.05f, music.volume, 3);
 	}
@@ -258,15 +261,14 @@ public class RaceTests
 		MotoSound sound = Play.Get<MotoSound>("Moto");
 		(sound.Moto, sound.MotoSoundStart, sound.MotoSoundStop, sound.MotoSoundAcel, sound.MotoSoundDownAcel, sound.MotoSoundNonAcel, sound.MotoSoundStableAcel) =
 			(e.gameObject, e.MotoSoundStart, e.MotoSoundStop, e.MotoSoundAcel, e.MotoSoundDownAcel, e.MotoSoundNonAcel, e.MotoSoundStableAcel);
-		sound.vertical = 1;
 		Play.Frames(1);
 		Assert.True(sound.stop);
 		Bike.Hull.velocity = new Vector2(1, 0);
 		Play.Frames(1);
-		Assert.True(e.MotoSoundAcel.enabled && !e.MotoSoundNonAcel.enabled);
-		sound.vertical = 0;
-		Play.Frames(1);
 		Assert.True(e.MotoSoundNonAcel.enabled && !e.MotoSoundAcel.enabled);
+		sound.vertical = 1;
+		Play.Frames(1);
+		Assert.True(e.MotoSoundAcel.enabled && !e.MotoSoundNonAcel.enabled);
 	}
 
 	/// <summary>Job 19: with the Sound and Music prefs off the music, engine, hits and crash sounds are silent.</summary>
@@ -276,7 +278,7 @@ public class RaceTests
 		Race(0, 0);
 		Play.Do("collide " + Head + " Ground 1", "frames 1");
 		Assert.False(Play.Get<SoundController>("SoundControlle").MainMusic.enabled);
-		Assert.Equal(0, Play.Get<MotoSoundController>("Moto").MotoSoundAcel.volume);
+		Assert.Equal(0, Play.Get<MotoSoundController>("Moto").MotoSoundStart.volume);
 		Assert.Equal(0, Play.Get<WorldSoundControl>("Ground")._hit.volume);
 		Assert.Equal(0, Play.Get<DeatractMoto>(Front).crash.volume);
 		Assert.Equal(0, Play.Get<BikerCollision>(Head).Dead.volume);

@@ -173,6 +173,7 @@ public class MotoSoundController : MonoBehaviour
 
     public void OutAllSound()
     {
+        StopAllSound();
     }
 
     public void StopAllSound()
