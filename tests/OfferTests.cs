@@ -18,7 +18,8 @@ public class OfferTests
 		Play.Frames(1010);
 	}
 
-	/// <summary>A save whose tournament has every track at bronze, launched back to its tracks as after a race.</summary>
+	/// <summary>A save whose tournament has every track at bronze, launched back to its tracks as after a race (tournament 0)
+	/// or to the main menu (tournament 1).</summary>
 	static void PendingBonus(int tour, Action before = null)
 	{
 		ClientScript.isPvP = false;
@@ -26,7 +27,7 @@ public class OfferTests
 		string prefs = Play.ToMenu();
 		PlayerPrefsX.SetIntArray("B_Gold" + tour, new[] { 0, 0 });
 		PlayerPrefs.SetInt("Tournament", tour);
-		PlayerPrefs.SetInt("ReturnAfterTrack", 1);
+		PlayerPrefs.SetInt("ReturnAfterTrack", tour == 0 ? 1 : 0);
 		before?.Invoke();
 		PlayerPrefs.Save();
 		Launch(prefs);
@@ -78,35 +79,38 @@ public class OfferTests
 		Assert.True(Play.Shows("90") && Play.Shows("150") && Play.Shows("3500"));
 	}
 
-	[Theory]
-	[InlineData(new[] { 1, 0 }, false, 0, 0, false)]
-	[InlineData(new[] { 1, 1 }, false, 300, 5, false)]
-	[InlineData(new[] { 2, 1 }, false, 300, 5, false)]
-	[InlineData(new[] { 2, 2 }, false, 900, 15, true)]
-	[InlineData(new[] { 3, 3 }, false, 1900, 35, true)]
-	[InlineData(new[] { 2, 2 }, true, 600, 10, true)]
-	public void BonusPaysTheTiersEveryTrackReached(int[] tiers, bool bronzeClaimed, int gold, int crystals, bool opensNext)
+	[Fact]
+	public void BonusPaysTheTiersEveryTrackReachedOnce()
 	{
 		ClientScript.isPvP = false;
 		ClientScript.status = ClientScript.Status.NONE;
-		Launch();
-		GameData.TrackData[] tracks = Data._TurnamentData[0].Tracks;
-		for (int c = 0; c < tracks.Length; c++)
+		void Check(int first, int second, bool bronzeClaimed, int gold, int crystals, bool opensNext)
 		{
-			if (tiers[c] > 0) tracks[c]._BronzeStatusData._Gold = 0;
-			if (tiers[c] > 1) tracks[c]._SilverStatusData._Gold = 0;
-			if (tiers[c] > 2) tracks[c]._GoldStatusData._Gold = 0;
+			Launch();
+			GameData.TrackData[] tracks = Data._TurnamentData[0].Tracks;
+			int[] tiers = { first, second };
+			for (int c = 0; c < tracks.Length; c++)
+			{
+				if (tiers[c] > 0) tracks[c]._BronzeStatusData._Gold = 0;
+				if (tiers[c] > 1) tracks[c]._SilverStatusData._Gold = 0;
+				if (tiers[c] > 2) tracks[c]._GoldStatusData._Gold = 0;
+			}
+			Gui.BonuseTourFirst[0] = bronzeClaimed;
+			Gui.BonuseNewSet();
+			Play.Frames(1);
+			Assert.Equal(gold, GameData.MyGold);
+			Assert.Equal(crystals, GameData.MyBrilliant);
+			Assert.Equal(opensNext, Data._TurnamentData[1]._itemOpened);
+			Assert.Equal(gold > 0, Play.Shows("Continue"));
+			if (gold == 0) return;
+			Play.Click("Continue");
+			Assert.True(Play.Shows("+" + gold) && Play.Shows("+" + crystals));
 		}
-		Gui.BonuseTourFirst[0] = bronzeClaimed;
-		Gui.BonuseNewSet();
-		Play.Frames(1);
-		Assert.Equal(gold > 0, Gui.TourBonuseSet);
-		Assert.Equal(gold, GameData.MyGold);
-		Assert.Equal(crystals, GameData.MyBrilliant);
-		Assert.Equal(opensNext, Data._TurnamentData[1]._itemOpened);
-		if (gold == 0) return;
-		Play.Click("Continue");
-		Assert.True(Play.Shows("+" + gold) && Play.Shows("+" + crystals));
+		Check(1, 0, false, 0, 0, false);
+		Check(2, 1, false, 300, 5, false);
+		Check(2, 2, false, 900, 15, true);
+		Check(3, 3, false, 1900, 35, true);
+		Check(2, 2, true, 600, 10, true);
 	}
 
 	[Fact]

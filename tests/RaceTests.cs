@@ -134,6 +134,21 @@ public class RaceTests
 		Assert.Equal(Vector2.zero, Bike.Hull.velocity);
 	}
 
+	/// <summary>Job 16: the older scripts: OldMotoStarter puts the bike back with R, CamContrl follows it and reloads the race with R.</summary>
+	[Fact]
+	public void OldStarterAndCamContrlFollowTheBike()
+	{
+		Race();
+		Play.Get<CamController>("Main Camera").enabled = false;
+		Play.Do("add Trace OldMotoStarter", "set Trace.OldMotoStarter.Moto Moto", "add Trace CamContrl", "set Trace.CamContrl.player Moto");
+		Play.Do("set Moto.Transform.position 60,5", "frames 3");
+		Assert.InRange(At("Main Camera").x, 10, 50);
+		Transform moto = Commands.FindObject("Moto").transform;
+		Play.Do("key R");
+		Assert.Equal(new Vector3(4, 1.2f, 0), moto.position);
+		Assert.True(moto == null && Application.loadedLevel == 1);
+	}
+
 	/// <summary>Job 17: the start gate starts the clock, the finish gate stops it and records a gold run: all tiers paid, next track open, saved.</summary>
 	[Fact]
 	public void FinishGateRecordsTheRun()

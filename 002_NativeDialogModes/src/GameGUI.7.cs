@@ -395,6 +395,7 @@ public void FreePurchase()
 		{
 			BuyMotoOffer = false;
 			oldPos = menuPosition;
+			menuPosition = "Concret";
 			_BuyPosition = Offer.isWheel ? "Detal" : "Bike";
 			_TourNumber = Offer.BuyIndex;
 			_DataType = isGold ? "Gold" : "Brilliant";
