@@ -114,7 +114,6 @@ namespace UnityEngine
 			keyFrames.Clear();
 			Input.held.Clear();
 			Input.down.Clear();
-			Input.up.Clear();
 			Input.mouseHeld = Input.mouseDown = Input.mouseUp = false;
 			Input.mousePosition = Vector3.zero;
 			Input.touchList = new Touch[0];
@@ -135,7 +134,7 @@ namespace UnityEngine
 
 		public static void Touch(float x, float y, TouchPhase phase, float dx, float dy)
 		{
-			queuedTouch = new Touch { fingerId = 0, position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy), phase = phase };
+			queuedTouch = new Touch { position = new Vector2(x, y), deltaPosition = new Vector2(dx, dy), phase = phase };
 		}
 
 		public static void SendTrigger(GameObject target, GameObject other)
@@ -174,8 +173,6 @@ namespace UnityEngine
 			}
 			Input.down = new HashSet<KeyCode>(held);
 			Input.down.ExceptWith(Input.held);
-			Input.up = new HashSet<KeyCode>(Input.held);
-			Input.up.ExceptWith(held);
 			Input.held = held;
 
 			Input.mouseHeld = Input.mouseDown = Input.mouseUp = false;

@@ -70,16 +70,13 @@ namespace UnityEngine
 		public void Rotate(Vector3 eulerAngles) { localRotation = localRotation * Quaternion.Euler(eulerAngles); }
 		public void Rotate(float x, float y, float z) { Rotate(new Vector3(x, y, z)); }
 
-		public Transform FindChild(string name) { return Find(name); }
-
-		public Transform Find(string name)
+		public Transform FindChild(string name)
 		{
 			foreach (Transform child in children)
 				if (child.name == name) return child;
 			return null;
 		}
 
-		public int childCount { get { return children.Count; } }
 		public Transform GetChild(int index) { return children[index]; }
 	}
 }
