@@ -52,6 +52,7 @@ namespace Example
 					case "add": Add(rest); break;
 					case "trigger": Trigger(rest); break;
 					case "collide": Collide(rest); break;
+					case "leave": Leave(rest); break;
 					case "server": Server(rest); break;
 					case "quit":
 						Application.Quit();
@@ -258,7 +259,8 @@ namespace Example
 			Console.WriteLine("trigger " + target.name + " " + other.name);
 		}
 
-		// collide OBJECT OTHER SPEED: OnCollisionEnter2D at once, no frame.
+		// collide OBJECT OTHER SPEED: OnCollisionEnter2D at once, no frame; the contact lasts
+		// (OnCollisionStay2D each frame) until leave.
 		static void Collide(string rest)
 		{
 			List<string> a = Tokens(rest, 3);
@@ -268,6 +270,15 @@ namespace Example
 			Pair(a, out target, out other);
 			EngineHost.SendCollision(target, other, speed);
 			Console.WriteLine("collide " + target.name + " " + other.name + " " + Number(speed));
+		}
+
+		// leave OBJECT OTHER: ends the contact collide started (OnCollisionExit2D), no frame.
+		static void Leave(string rest)
+		{
+			GameObject target, other;
+			Pair(Tokens(rest, 2), out target, out other);
+			EngineHost.EndCollision(target, other);
+			Console.WriteLine("leave " + target.name + " " + other.name);
 		}
 
 		// server TYPE [ARGS]: a message from the game server, delivered at once; each argument an
@@ -346,7 +357,7 @@ namespace Example
 			string[] parts = path.Split('.');
 			if (parts.Length == 2)
 			{
-				type = FindType(parts[0]);
+				type = Reachable(FindType(parts[0]));
 				if (type == null) throw new CommandError("no class " + parts[0]);
 				target = null;
 				return parts[1];
@@ -358,13 +369,21 @@ namespace Example
 			if (component == "GameObject") target = go;
 			else
 			{
-				Type t = FindType(component);
+				Type t = Reachable(FindType(component));
 				if (t == null || !typeof(Component).IsAssignableFrom(t)) throw new CommandError("no component type " + component);
 				target = go.GetComponent(t);
 				if (target == null) throw new CommandError(objectName + " has no " + component);
 			}
 			type = target.GetType();
 			return parts[parts.Length - 1];
+		}
+
+		// The billing stand-ins answer unpaid: only a test's own call may mark a product paid.
+		static Type Reachable(Type t)
+		{
+			if (t != null && ((t.Namespace ?? "").StartsWith("Soomla") || (t.DeclaringType ?? t) == typeof(KTInApp)))
+				throw new CommandError("the billing stand-ins answer unpaid; the console can't reach them");
+			return t;
 		}
 
 		static MemberInfo Resolve(string path, out object target)

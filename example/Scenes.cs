@@ -183,9 +183,9 @@ namespace Example
 		/// <summary>
 		/// The player's bike. The wheels and the rider's head sit four levels under "Moto", where
 		/// DeatractMoto and BikerCollision look for the tag:
-		///   Moto [Moto]: Rigidbody2D (hull), Controller2D, MotoBuilder, MotoSoundController, 6 AudioSource
+		///   Moto [Moto]: Rigidbody2D (hull), GroundingTest, Controller2D, MotoBuilder, MotoSoundController, 6 AudioSource
 		///     Chassis / Suspension / FrontWhellPivot: Rigidbody2D, DamperJoint2D (+ its SliderJoint2D, SpringJoint2D)
-		///                             / FrontWheel [FrontWheel]: Rigidbody2D, CircleCollider2D, HingeJoint2D, Wheel2D, DeatractMoto, AudioSource
+		///                             / FrontWheel [FrontWheel]: Rigidbody2D, CircleCollider2D, HingeJoint2D, Wheel2D, DeatractMoto, GroundingTest, AudioSource
 		///                               / FrontWheelSprite: SpriteRenderer, SetWheelMoto
 		///                        / Chep: Rigidbody2D, HingeJoint2D
 		///                             / BackWheel [Fin]: as FrontWheel / BackWheelSprite
@@ -231,6 +231,7 @@ namespace Example
 			GameObject back = Wheel("BackWheel", "Fin", chep, -1.03f, -0.8f, Weights.BWheelWeight);
 			Crash(front, moto, damper, chep);
 			Crash(back, moto, chep, damper);
+			foreach (GameObject part in new[] { moto, front, back }) Inspector.Add<GroundingTest>(part, g => g.terrainTag = "Ground");
 
 			GameObject lLegPivot = Make("LLegPivot", "Untagged", chassis, -0.1f, 0.2f);
 			GameObject rLegPivot = Make("RLegPivot", "Untagged", chassis, 0.1f, 0.2f);

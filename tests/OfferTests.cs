@@ -56,6 +56,18 @@ public class OfferTests
 		Assert.True(PlayerPrefsX.GetBoolArray(boughtKey)[item]);
 	}
 
+	/// <summary>The Pro tournament's wheel offer goes by the wheels bought, not the bikes: shown with bike 2 owned, not with wheel 2 bought.</summary>
+	[Theory]
+	[InlineData("Data_itemBought", true)]
+	[InlineData("WheelData_itemBought", false)]
+	public void WheelOfferGoesByTheWheelsBought(string boughtKey, bool offered)
+	{
+		PendingBonus(1, () => PlayerPrefsX.SetBoolArray(boughtKey, new[] { true, false, true, false }));
+		Play.Click("Claim");
+		Play.Frames(30);
+		Assert.Equal(offered, Play.Shows("No, thanks"));
+	}
+
 	[Fact]
 	public void DeclinedOfferLeavesTheTrackCardsWorking()
 	{

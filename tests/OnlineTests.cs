@@ -1,6 +1,5 @@
 using System;
 using System.Collections;
-using System.Reflection;
 using Example;
 using PlayerIOClient;
 using UnityEngine;
@@ -17,6 +16,7 @@ public class OnlineTests : IDisposable
 		if (ClientScript.isPvP) ClientScript.Disconnect();
 		ClientScript.status = S.NONE;
 		rival?.Disconnect();
+		Connection.Silent = false;
 	}
 
 	static void Lobby()
@@ -71,10 +71,12 @@ public class OnlineTests : IDisposable
 	public void AnUnansweredPingDropsTheLobbyWithANotice()
 	{
 		Lobby();
-		((Connection)typeof(ClientScript).GetField("connection", BindingFlags.Static | BindingFlags.NonPublic).GetValue(null)).Disconnect();
+		Play.Do("set Connection.Silent true");
 		Play.Frames(600);
 		Assert.False(ClientScript.isPvP);
 		Assert.True(Play.Shows("Connection to the server lost"));
+		Play.Click("OK");
+		Assert.NotNull(Play.Item("Tournaments"));
 	}
 
 	[Fact]
@@ -89,7 +91,7 @@ public class OnlineTests : IDisposable
 		Assert.Contains("Send: SinToServer 20 3 0 ", Play.Printed(() => Play.Frames(100)));
 		Vector3 enemy = Commands.FindObject("Enemy").transform.position;
 		Assert.Equal(60, enemy.x, 0.01);
-		Assert.Equal(2 * 7.75 / 8 + 1.2, enemy.y, 0.01);
+		Assert.Equal(3 * 6.25 / 7 + 1.2, enemy.y, 0.01);
 		Assert.Contains("Send: Win", Play.Printed(() => Play.Do("trigger Finish Moto")));
 	}
 

@@ -16,17 +16,20 @@ public class RaceTests
 	static MyTerrain Terrain { get { return Play.Get<MyTerrain>("Main Camera"); } }
 	static GameInfo Info { get { return Play.Get<GameInfo>("Manager"); } }
 
-	/// <summary>The menu, then the loader into the race on track `level` of the first tournament.</summary>
-	static void Race(int level = 0, int sound = 1)
+	/// <summary>The menu with `bike` fitted, then the card of track `level` of the first tournament and the loader into the race.</summary>
+	static void Race(int level = 0, int sound = 1, int bike = 0)
 	{
 		ClientScript.isPvP = false;
 		Play.ToMenu();
 		PlayerPrefs.SetInt("Sound", sound);
 		PlayerPrefs.SetInt("Music", sound);
-		PlayerPrefs.SetInt("Tournament", 0);
-		PlayerPrefs.SetInt("LevelInTournament", level);
-		PlayerPrefs.SetInt("LevelLoad", 1);
-		Play.Do("scene 3");
+		GameData data = Play.Get<GameData>("GameData");
+		data._TurnamentData[0].Tracks[level]._itemOpened = true;
+		data.SetMineBike(bike);
+		Play.Click("Tournaments");
+		Play.Click(900, 500);
+		if (level > 0) Play.Do("key RightArrow");
+		Play.Click(900, 500);
 		Play.Frames(105);
 		Assert.Equal(1, Application.loadedLevel);
 	}
@@ -35,7 +38,7 @@ public class RaceTests
 
 	static Vector3 At(string name) { return Commands.FindObject(name).transform.position; }
 
-	/// <summary>Job 15: the shipped file's first level becomes the ground, the gates, the bike's start and the camera; the list loads another.</summary>
+	/// <summary>Job 15: the picked track's level of the shipped file becomes the ground, the gates, the bike's start and the camera; the list loads another; another card races its own level.</summary>
 	[Fact]
 	public void TrackIsReadFromTheLevelsFile()
 	{
@@ -58,6 +61,10 @@ public class RaceTests
 		Play.Click("Valley");
 		Assert.Equal(29, Terrain.pointsCoord.Count);
 		Assert.Null(Play.Item("Valley"));
+
+		Race(1);
+		Assert.Equal(new[] { new Vector2(4, 0), new Vector2(54, 0), new Vector2(61, 3) }, Terrain.pointsCoord.Cast<Vector2>().Take(3));
+		Assert.Equal(new Vector2(336, 0), Point(28));
 	}
 
 	/// <summary>MRGReader: big-endian header and level ints; a -1 byte escapes to two full ints, the height reset to 0 above 127.</summary>
@@ -68,7 +75,7 @@ public class RaceTests
 		void Int(int v) { file.AddRange(BitConverter.GetBytes(v).Reverse()); }
 		Int(1);
 		Int(377);
-		file.AddRange(new byte[] { (byte)'T', 0 });
+		file.AddRange(System.Text.Encoding.ASCII.GetBytes("Meadow\0"));
 		Int(0);
 		Int(0);
 		while (file.Count < 378) file.Add(0);
@@ -91,13 +98,14 @@ public class RaceTests
 		Assert.Equal(new[] { new Vector2(102, -51), new Vector2(-98, -51), new Vector2(102, -61) }, Terrain.pointsCoord.Cast<Vector2>());
 	}
 
-	/// <summary>Job 16: the touch buttons set the inputs; throttle drives the back wheel, lean tilts the hull, the rider leans, nitro lifts, the brake stops the spin.</summary>
+	/// <summary>Job 16: the touch buttons set the inputs; throttle drives the back wheel, lean tilts the hull, the rider leans, nitro lifts while the back wheel
+	/// touches the ground (collide until leave), the brake stops the spin.</summary>
 	[Fact]
 	public void TouchButtonsDriveTheBike()
 	{
 		Race();
 		Controller2D c = Bike;
-		c.BackWheelGrounded = true;
+		Play.Do("collide " + Back + " Ground 0", "frames 1");
 		Play.Do("touch 1780 140 Began", "touch 140 140 Began", "frames 1");
 		Assert.Equal(1, c.vertical);
 		Assert.Equal(1, c.horizontal);
@@ -106,6 +114,10 @@ public class RaceTests
 		Assert.True(c.Hull.angularVelocity < 0);
 		Assert.True(c.BackWheel.velocity.y < 0);
 		Assert.True(c.BikerAnim.IsPlaying("AnimForw"));
+		Play.Do("leave " + Back + " Ground");
+		float lift = c.BackWheel.velocity.y;
+		Play.Frames(1);
+		Assert.Equal(lift, c.BackWheel.velocity.y);
 
 		Play.Do("touch 1000 500 Ended", "touch 1560 140 Began");
 		Assert.Equal(new[] { 0f, 0f, 1f }, new[] { c.vertical, c.horizontal, c.space });
@@ -113,6 +125,20 @@ public class RaceTests
 		Play.Frames(1);
 		Assert.InRange(c.BackWheel.angularVelocity, spin * 0.95f, spin * 0.85f);
 		Assert.True(c.BikerAnim.IsPlaying("Stand"));
+	}
+
+	/// <summary>Job 16: the race bike has the fitted bike's tuning: the same touch spins the back wheel by its acceleration (2000, then 3000) * 0.15 / mass 5 * 0.02 s.</summary>
+	[Fact]
+	public void FittedBikeDrivesTheBackWheel()
+	{
+		float Spin(int bike)
+		{
+			Race(bike: bike);
+			Play.Do("touch 1780 140 Began", "frames 1");
+			return Bike.BackWheel.angularVelocity;
+		}
+		Assert.Equal(-1.2f, Spin(0), 3);
+		Assert.Equal(-1.8f, Spin(3), 3);
 	}
 
 	/// <summary>Job 16: speed limit, camera, rider pose, suspension and fitted wheel follow the bike; R puts it back on the spawn point.</summary>
@@ -169,12 +195,12 @@ public class RaceTests
 		Assert.Equal(6, PlayerPrefs.GetInt("MyFullMedal"));
 	}
 
-	/// <summary>Job 17: the clock holds while locked, resumes where it stood, stops on a drop and restarts from zero.</summary>
+	/// <summary>Job 17: the start gate starts the clock once, the clock holds while locked, resumes where it stood, stops on a drop and restarts from zero.</summary>
 	[Fact]
 	public void TimerPausesResumesAndDrops()
 	{
 		Race();
-		Play.Do("trigger Start Moto", "frames 50", "call Manager.GameInfo.TimerLock", "frames 50");
+		Play.Do("trigger Start Moto", "frames 50", "trigger Start Moto", "call Manager.GameInfo.TimerLock", "frames 50");
 		Assert.Equal(1, Info.currentTime, 2);
 		Play.Do("call Manager.GameInfo.TimerFree", "frames 50");
 		Assert.Equal(2, Info.currentTime, 2);

@@ -111,7 +111,7 @@ public class ShopTests
 	}
 
 	/// <summary>Job 7: Soomla crystal packs, the KTInApp pack and the test screens answer unpaid (no grant, lock freed);
-	/// marked paid, they grant. The billing events are static and every launch subscribes again, so the test clears them
+	/// marked paid by the test (not from the console), they grant. The billing events are static and every launch subscribes again, so the test clears them
 	/// first: one subscriber each, so the grants are exact.</summary>
 	[Fact]
 	public void RealMoneyPurchasesGrantOnlyWhenPaid()
@@ -119,6 +119,7 @@ public class ShopTests
 		StoreEvents.OnMarketPurchase = null;
 		typeof(KTInApp).GetField("KTPurchaseSuccessful", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(KTInApp.SharedController(), null);
 		Play.ToMenu();
+		Play.Do("call SoomlaStore.MarkPaid cris_100", "call KTInApp.MarkPaid com.example.motocross.mega_pack");
 		Play.Click("Workshop");
 		Play.Click(960, 560);
 		Assert.True(Gui.LockPurchase && Play.Shows("Waiting..."));

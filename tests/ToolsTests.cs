@@ -71,16 +71,14 @@ public class ToolsTests : IDisposable
 	[Fact]
 	public void IDGeneratorButtonWritesRandomIDsToAFile()
 	{
-		string dir = Path.Combine(Path.GetTempPath(), "ids-" + Guid.NewGuid().ToString("N"));
-		Directory.CreateDirectory(Path.Combine(dir, "Resources", "IDCollect"));
 		Empty();
 		Play.Do("new Gen", "add Gen IDGenerator", "set Gen.IDGenerator._CollectLenght 5", "set Gen.IDGenerator._rangeMin 100", "set Gen.IDGenerator._rangeMax 200", "set Gen.IDGenerator.filename ids", "frames 1");
-		Environment.SetEnvironmentVariable("UNITY_DATA_PATH", dir);
 		Play.Click("Генерировать");
-		string[] ids = File.ReadAllLines(Path.Combine(dir, "Resources", "IDCollect", "ids.txt")).Where(l => l != "").ToArray();
+		string file = Path.Combine(Application.dataPath, "Resources", "IDCollect", "ids.txt");
+		string[] ids = File.ReadAllLines(file).Where(l => l != "").ToArray();
+		File.Delete(file);
 		Assert.Equal(5, ids.Length);
 		Assert.All(ids, id => Assert.InRange(int.Parse(id), 100, 199));
-		Directory.Delete(dir, true);
 	}
 
 	[Fact]
@@ -107,6 +105,7 @@ public class ToolsTests : IDisposable
 	public void Vehicles2DExampleActivatesTheFirstVehicleAndFollowsIt()
 	{
 		Play.Launch();
+		PlayerPrefs.SetString("LoadLevelName", "Meadow");
 		Play.Do("scene 1", "set Main Camera.CamController.enabled false", "new Other", "add Other Controller2D", "new Demo", "add Demo Vehicles2DExample", "set Demo.Vehicles2DExample.Vehicles Moto,Other", "frames 1");
 		Assert.True(Play.Get<Controller2D>("Moto").enabled);
 		Assert.False(Play.Get<Controller2D>("Other").enabled);

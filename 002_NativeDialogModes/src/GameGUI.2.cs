@@ -625,7 +625,7 @@ public partial class GameGUI : MonoBehaviour {
 	public void showBuyMotoOffer() {
 		int i = PlayerPrefs.GetInt("Tournament");
 		BuyMotoOfferIndex = _gameData._TurnamentData [i].BuyIndex;
-		bool[] itemBought = PlayerPrefsX.GetBoolArray ("Data_itemBought");
+		bool[] itemBought = PlayerPrefsX.GetBoolArray (_gameData._TurnamentData [i].isWheel ? "WheelData_itemBought" : "Data_itemBought");
 		string key = (_gameData._TurnamentData [i].isWheel ? "Wheel_" : "Moto_") + BuyMotoOfferIndex + "_buyed";
 		// The offer appears once per item: only if not already shown, not already bought and the
 		// tournament allows it; showing it stores the flag. Otherwise the sale screen opens half a

@@ -156,6 +156,11 @@ public partial class GameGUI : MonoBehaviour {
 		PlayerPrefs.SetString ("LastExit", DateTime.Now.ToString ());
 		PlayerPrefs.Save ();
 	}
+	// Leaving the menu scene keeps its page; Start4 brings it back on the return.
+	void OnDestroy(){
+		PlayerPrefs.SetString ("MenuPos", menuPosition);
+		PlayerPrefs.SetString ("GlobalPos", _GlobalPos);
+	}
 	/// <summary>
 	/// The order matters: testSale may expire or start a sale, then makeSale recomputes STOCK_WORK.
 	/// </summary>

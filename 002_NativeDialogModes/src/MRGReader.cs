@@ -39,7 +39,7 @@ public class MRGReader : MonoBehaviour {
         stream = new BinaryReader(file);
 
         readHeader();
-        readMap(377);
+        readMap(levelsStartByte[Array.IndexOf(levelsNames, PlayerPrefs.GetString("LoadLevelName"))]);
 
 	}//Встроенная процедура Unity, при загрузке вызывается первой
 

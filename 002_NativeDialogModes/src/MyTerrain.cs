@@ -75,7 +75,9 @@ public class MyTerrain : MonoBehaviour {
 
 	/// <summary>
 	/// The bike stands upright and still on the first point, lifted by the 1.2 units its wheels
-	/// reach below it (as ClientScript.UpdateTransform counts them), and the race music starts.
+	/// reach below it (as ClientScript.UpdateTransform counts them), with the fitted bike's tuning
+	/// (the keys GameData.SetMineBike writes, mapped as MotoBuilder.DataWork maps the bike's data),
+	/// and the race music starts.
 	/// </summary>
 	public void setBikerOnStart () {
 		bike = GameObject.Find ("Moto");
@@ -84,6 +86,18 @@ public class MyTerrain : MonoBehaviour {
 		bike.transform.rotation = Quaternion.identity;
 		bike.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 		bike.GetComponent<Rigidbody2D> ().angularVelocity = 0;
+		MotoBuilder par = bike.GetComponent<MotoBuilder> ();
+		par.Acceleration = PlayerPrefs.GetFloat ("Acceleration");
+		par.MaxSpeed = PlayerPrefs.GetFloat ("MaxSpeed");
+		par.MaxSpeedBack = PlayerPrefs.GetFloat ("BackwardMaxSpeedFactor");
+		par.BrakingForce = PlayerPrefs.GetFloat ("BrakingForce");
+		par.AngularForceForward = PlayerPrefs.GetFloat ("AngularVelocityForceForward");
+		par.AngularForceBackward = PlayerPrefs.GetFloat ("AngularVelocityForceBackward");
+		par.VelocityLimit = PlayerPrefs.GetFloat ("VelocityLimit");
+		par.FWheel.GetComponent<DeatractMoto> ().detected = par.DetractForceFrontWheel = PlayerPrefs.GetFloat ("DestFrontWheel");
+		par.BWheel.GetComponent<DeatractMoto> ().detected = par.DetractForceBackWheel = PlayerPrefs.GetFloat ("DestBackWheel");
+		par.DamperLimit = PlayerPrefs.GetFloat ("DamperSize");
+		par.DamperSpring = PlayerPrefs.GetFloat ("DamperStiffness");
 
 		GameObject.Find ("SoundControlle").GetComponent<SoundController> ().SetIsPlay (true);
 	}
@@ -98,5 +112,7 @@ public class MyTerrain : MonoBehaviour {
 		DeadTime = true;
 		string _Dead = "DeadCount_" + PlayerPrefs.GetInt ("Tournament") + "_" + PlayerPrefs.GetInt ("LevelInTournament");
 		PlayerPrefs.SetInt (_Dead, PlayerPrefs.GetInt (_Dead) + 1);
+		// Online a crash loses the race, as the finish wins it.
+		ClientScript.SendLoose ();
 	}
 }

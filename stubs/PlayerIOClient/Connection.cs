@@ -1,5 +1,6 @@
 // Stand-in for the PlayerIO client library's room connection, with the game server played in-process: Send prints "Send: type args..."; "Create" keeps this connection's party, "GetListParty" is answered with "ListParty", "ping" with "ping".
 // Host hook: PlayerIOClient.Connection.Deliver(Message m) raises OnMessage(connection, m) on the newest connection that is not disconnected (the one ClientScript holds); does nothing when there is none.
+// Host hook: PlayerIOClient.Connection.Silent: while true the server is gone silent, as on a lost connection: it keeps nothing sent and sends no reply (no "ListParty", no "ping").
 // Replies (all raised synchronously inside Send, on the sending connection only):
 //   "ListParty": count, then per kept party: id (int), tournament (int), track index (int), track name (string), room name (string)
 //   "ping": 1 (int) while this connection's party is kept, else 0
@@ -28,6 +29,9 @@ namespace PlayerIOClient
 		private static readonly List<Party> parties = new List<Party>();
 		private static int lastPartyId;
 
+		// The host's switch for a lost connection (see the top of the file).
+		public static bool Silent;
+
 		public event MessageReceivedEventHandler OnMessage;
 
 		internal static Connection Open()
@@ -54,7 +58,7 @@ namespace PlayerIOClient
 			}
 			Console.WriteLine(line);
 
-			if (!open.Contains(this))
+			if (!open.Contains(this) || Silent)
 			{
 				return;
 			}

@@ -24,6 +24,8 @@ namespace UnityEngine
 		internal static readonly List<Object> pendingDestroy = new List<Object>();
 		internal static readonly List<Invocation> invokes = new List<Invocation>();
 		internal static readonly List<Coroutine> coroutines = new List<Coroutine>();
+		// Lasting contacts from SendCollision, each with the collision its object was sent.
+		static readonly List<(GameObject target, Collision2D collision)> lasting = new List<(GameObject, Collision2D)>();
 		internal static List<GUIItem> gui = new List<GUIItem>();
 		internal static int pendingLoad = -1;
 		static int frameCount;
@@ -62,6 +64,9 @@ namespace UnityEngine
 			List<MonoBehaviour> list = Behaviours();
 			foreach (MonoBehaviour b in list) Run(b, null);
 			foreach (MonoBehaviour b in list) Run(b, "FixedUpdate");
+			// The physics step reports the contacts that last; one with a destroyed side is gone.
+			lasting.RemoveAll(c => c.target == null || c.collision.gameObject == null);
+			foreach (var c in lasting.ToArray()) SendContact(c.target, "OnCollisionStay2D", c.collision);
 			foreach (MonoBehaviour b in list) Run(b, "Update");
 			RunInvokes();
 			RunCoroutines();
@@ -99,6 +104,7 @@ namespace UnityEngine
 			pendingDestroy.Clear();
 			invokes.Clear();
 			coroutines.Clear();
+			lasting.Clear();
 			gui = new List<GUIItem>();
 			LastGUI = new List<GUIItem>();
 			pendingLoad = -1;
@@ -139,6 +145,7 @@ namespace UnityEngine
 
 		public static void SendTrigger(GameObject target, GameObject other)
 		{
+			if (target.GetComponent<Collider2D>()?.enabled == false) return;
 			Collider2D collider = ColliderOf(other);
 			foreach (Component c in target.components.ToArray())
 				if (c is MonoBehaviour b && b.enabled) Send(b, "OnTriggerEnter2D", collider);
@@ -154,8 +161,23 @@ namespace UnityEngine
 				relativeVelocity = new Vector2(0, -speed),
 				contacts = new[] { new ContactPoint2D { point = target.transform.position, normal = new Vector2(0, 1) } }
 			};
+			lasting.Add((target, collision));
+			SendContact(target, "OnCollisionEnter2D", collision);
+		}
+
+		// Ends a contact SendCollision started: OnCollisionExit2D.
+		public static void EndCollision(GameObject target, GameObject other)
+		{
+			int i = lasting.FindIndex(c => c.target == target && c.collision.gameObject == other);
+			if (i < 0) return;
+			SendContact(target, "OnCollisionExit2D", lasting[i].collision);
+			lasting.RemoveAt(i);
+		}
+
+		static void SendContact(GameObject target, string message, Collision2D collision)
+		{
 			foreach (Component c in target.components.ToArray())
-				if (c is MonoBehaviour b) Send(b, "OnCollisionEnter2D", collision);
+				if (c is MonoBehaviour b) Send(b, message, collision);
 		}
 
 		static Collider2D ColliderOf(GameObject go)
