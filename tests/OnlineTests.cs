@@ -19,7 +19,7 @@ public class OnlineTests : IDisposable
 		Connection.Silent = false;
 	}
 
-	static void Lobby()
+	internal static void Lobby()
 	{
 		Play.ToMenu();
 		Play.Click("Online");
@@ -32,7 +32,7 @@ public class OnlineTests : IDisposable
 		rival.Send("Create", 0, 2, "Dunes", "Alice");
 	}
 
-	static void CreateParty()
+	internal static void CreateParty()
 	{
 		Play.Click("Create race");
 		Play.Do("type 960 50 Bob");
@@ -93,6 +93,32 @@ public class OnlineTests : IDisposable
 		Assert.Equal(60, enemy.x, 0.01);
 		Assert.Equal(3 * 6.25 / 7 + 1.2, enemy.y, 0.01);
 		Assert.Contains("Send: Win", Play.Printed(() => Play.Do("trigger Finish Moto")));
+	}
+
+	/// <summary>Job 20: the race's screen online: waiting, ready, a crash lost, again, a win, and leave to the lobby.</summary>
+	[Fact]
+	public void AnOnlineRaceIsLostOnACrashPlayedAgainWonAndLeftToTheLobby()
+	{
+		Lobby();
+		CreateParty();
+		Play.Click("Create");
+		Play.Frames(300);
+		Assert.True(Play.Shows("WAITING_OPPONENT"));
+		Play.Do("server firstMess", "frames 1");
+		Play.Click("Ready");
+		Assert.Equal(S.WAITING_OPPONENT2, ClientScript.status);
+		Play.Do("server ReadyAll");
+		Assert.Contains("Send: Loose", Play.Printed(() => Play.Do("collide " + RaceTests.Head + " Ground 1")));
+		Play.Do("server YouLoose", "frames 1");
+		Assert.True(Play.Shows("LOOSE"));
+		Assert.Contains("Send: Ready", Play.Printed(() => Play.Click("Again")));
+		Assert.False(Play.Get<MyTerrain>("Main Camera").DeadTime);
+		Play.Do("server ReadyAll", "trigger Finish Moto", "server YouWin", "frames 1");
+		Assert.True(Play.Shows("WIN") && Play.Item("Again") != null);
+		Assert.Contains("Send: LeftGame", Play.Printed(() => Play.Click("Leave")));
+		Play.Frames(10);
+		Assert.Equal(0, Application.loadedLevel);
+		Assert.NotNull(Play.Item("Create race"));
 	}
 
 	[Fact]

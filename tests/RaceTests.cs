@@ -10,14 +10,14 @@ public class RaceTests
 {
 	const string Front = "Moto/Chassis/Suspension/FrontWhellPivot/FrontWheel";
 	const string Back = "Moto/Chassis/Suspension/Chep/BackWheel";
-	const string Head = "Moto/Biker/Rider/Body/Head";
+	internal const string Head = "Moto/Biker/Rider/Body/Head";
 
 	static Controller2D Bike { get { return Play.Get<Controller2D>("Moto"); } }
 	static MyTerrain Terrain { get { return Play.Get<MyTerrain>("Main Camera"); } }
 	static GameInfo Info { get { return Play.Get<GameInfo>("Manager"); } }
 
 	/// <summary>The menu with `bike` fitted, then the card of track `level` of the first tournament and the loader into the race.</summary>
-	static void Race(int level = 0, int sound = 1, int bike = 0)
+	internal static void Race(int level = 0, int sound = 1, int bike = 0)
 	{
 		ClientScript.isPvP = false;
 		Play.ToMenu();
