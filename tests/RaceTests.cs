@@ -16,8 +16,8 @@ public class RaceTests
 	static MyTerrain Terrain { get { return Play.Get<MyTerrain>("Main Camera"); } }
 	static GameInfo Info { get { return Play.Get<GameInfo>("Manager"); } }
 
-	/// <summary>The menu with `bike` fitted, then the card of track `level` of the first tournament and the loader into the race.</summary>
-	internal static void Race(int level = 0, int sound = 1, int bike = 0)
+	/// <summary>The menu with `bike` and `wheel` fitted, then the card of track `level` of the first tournament and the loader into the race.</summary>
+	internal static void Race(int level = 0, int sound = 1, int bike = 0, int wheel = 0)
 	{
 		ClientScript.isPvP = false;
 		Play.ToMenu();
@@ -26,6 +26,7 @@ public class RaceTests
 		GameData data = Play.Get<GameData>("GameData");
 		data._TurnamentData[0].Tracks[level]._itemOpened = true;
 		data.SetMineBike(bike);
+		data.SetMineWheel(wheel);
 		Play.Click("Tournaments");
 		Play.Click(900, 500);
 		if (level > 0) Play.Do("key RightArrow");
@@ -127,18 +128,24 @@ public class RaceTests
 		Assert.True(c.BikerAnim.IsPlaying("Stand"));
 	}
 
-	/// <summary>Job 16: the race bike has the fitted bike's tuning: the same touch spins the back wheel by its acceleration (2000, then 3000) * 0.15 / mass 5 * 0.02 s.</summary>
+	/// <summary>Job 16: the race bike has the fitted bike's tuning and wheel bonus: the same touch spins the back wheel by its acceleration (2000, 3000,
+	/// then 2000 + the Grip wheel's 100) * 0.15 / mass 5 * 0.02 s; the Grip wheel's Dest 2 raises the crash threshold to 22.</summary>
 	[Fact]
 	public void FittedBikeDrivesTheBackWheel()
 	{
-		float Spin(int bike)
+		float Spin(int bike, int wheel = 0)
 		{
-			Race(bike: bike);
+			Race(bike: bike, wheel: wheel);
 			Play.Do("touch 1780 140 Began", "frames 1");
 			return Bike.BackWheel.angularVelocity;
 		}
 		Assert.Equal(-1.2f, Spin(0), 3);
 		Assert.Equal(-1.8f, Spin(3), 3);
+		Assert.Equal(-1.26f, Spin(0, 1), 3);
+		Play.Do("collide " + Front + " Ground 21");
+		Assert.True(Bike.enabled);
+		Play.Do("collide " + Back + " Ground 23");
+		Assert.False(Bike.enabled);
 	}
 
 	/// <summary>Job 16: speed limit, camera, rider pose, suspension and fitted wheel follow the bike; R puts it back on the spawn point.</summary>

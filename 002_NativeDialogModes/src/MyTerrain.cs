@@ -76,8 +76,8 @@ public class MyTerrain : MonoBehaviour {
 	/// <summary>
 	/// The bike stands upright and still on the first point, lifted by the 1.2 units its wheels
 	/// reach below it (as ClientScript.UpdateTransform counts them), with the fitted bike's tuning
-	/// (the keys GameData.SetMineBike writes, mapped as MotoBuilder.DataWork maps the bike's data),
-	/// and the race music starts.
+	/// (the keys GameData.SetMineBike writes, mapped as MotoBuilder.DataWork maps the bike's data,
+	/// plus the fitted wheel's bonuses that GameData.SetMineWheel writes), and the race music starts.
 	/// </summary>
 	public void setBikerOnStart () {
 		bike = GameObject.Find ("Moto");
@@ -87,15 +87,15 @@ public class MyTerrain : MonoBehaviour {
 		bike.GetComponent<Rigidbody2D> ().velocity = Vector2.zero;
 		bike.GetComponent<Rigidbody2D> ().angularVelocity = 0;
 		MotoBuilder par = bike.GetComponent<MotoBuilder> ();
-		par.Acceleration = PlayerPrefs.GetFloat ("Acceleration");
+		par.Acceleration = PlayerPrefs.GetFloat ("Acceleration") + PlayerPrefs.GetFloat ("WAcceleration");
 		par.MaxSpeed = PlayerPrefs.GetFloat ("MaxSpeed");
 		par.MaxSpeedBack = PlayerPrefs.GetFloat ("BackwardMaxSpeedFactor");
 		par.BrakingForce = PlayerPrefs.GetFloat ("BrakingForce");
 		par.AngularForceForward = PlayerPrefs.GetFloat ("AngularVelocityForceForward");
 		par.AngularForceBackward = PlayerPrefs.GetFloat ("AngularVelocityForceBackward");
 		par.VelocityLimit = PlayerPrefs.GetFloat ("VelocityLimit");
-		par.FWheel.GetComponent<DeatractMoto> ().detected = par.DetractForceFrontWheel = PlayerPrefs.GetFloat ("DestFrontWheel");
-		par.BWheel.GetComponent<DeatractMoto> ().detected = par.DetractForceBackWheel = PlayerPrefs.GetFloat ("DestBackWheel");
+		par.FWheel.GetComponent<DeatractMoto> ().detected = par.DetractForceFrontWheel = PlayerPrefs.GetFloat ("DestFrontWheel") + PlayerPrefs.GetFloat ("WDest");
+		par.BWheel.GetComponent<DeatractMoto> ().detected = par.DetractForceBackWheel = PlayerPrefs.GetFloat ("DestBackWheel") + PlayerPrefs.GetFloat ("WDest");
 		par.DamperLimit = PlayerPrefs.GetFloat ("DamperSize");
 		par.DamperSpring = PlayerPrefs.GetFloat ("DamperStiffness");
 
