@@ -451,8 +451,7 @@ namespace Example
 				if (c == null) throw new CommandError(text + " has no " + type.Name);
 				return c;
 			}
-			if (type == typeof(Texture) || type == typeof(Texture2D) || type == typeof(Sprite) || type == typeof(AudioClip) || type == typeof(Font))
-				return Inspector.Placeholder(type, text);
+			if (Inspector.IsArt(type)) return Inspector.Placeholder(type, text);
 			if (type == typeof(UnityEngine.Object)) return new UnityEngine.Object { name = text };
 			if (type.IsArray && (type.GetElementType() == typeof(GameObject) || typeof(Component).IsAssignableFrom(type.GetElementType())))
 			{

@@ -181,19 +181,6 @@ namespace Example
 		}
 
 		/// <summary>
-		/// The player's bike. The wheels and the rider's head sit four levels under "Moto", where
-		/// DeatractMoto and BikerCollision look for the tag:
-		///   Moto [Moto]: Rigidbody2D (hull), GroundingTest, Controller2D, MotoBuilder, MotoSoundController, 6 AudioSource
-		///     Chassis / Suspension / FrontWhellPivot: Rigidbody2D, DamperJoint2D (+ its SliderJoint2D, SpringJoint2D)
-		///                             / FrontWheel [FrontWheel]: Rigidbody2D, CircleCollider2D, HingeJoint2D, Wheel2D, DeatractMoto, GroundingTest, AudioSource
-		///                               / FrontWheelSprite: SpriteRenderer, SetWheelMoto
-		///                        / Chep: Rigidbody2D, HingeJoint2D
-		///                             / BackWheel [Fin]: as FrontWheel / BackWheelSprite
-		///             / LLegPivot, RLegPivot, HandsPivot, BodyPivotA, BodyPivotB, BodyPivotC
-		///     Biker: BikerController, Animation / Rider / Body, LLeg, RLeg, LHand, RHand: Rigidbody2D, HingeJoint2D
-		///                                         Body / Head [Shlem]: Rigidbody2D, CircleCollider2D, BikerCollision, 2 AudioSource
-		/// </summary>
-		/// <summary>
 		/// The bike's weights, which MotoBuilder puts on the bodies in the editor: the wheels 4 and
 		/// 5 as Controller2D resets them when the brake is let go, the hull twice the back wheel, as
 		/// braking pulls a wheel toward half the hull's mass.
@@ -207,6 +194,19 @@ namespace Example
 			BWheelWeight = 5f
 		};
 
+		/// <summary>
+		/// The player's bike. The wheels and the rider's head sit four levels under "Moto", where
+		/// DeatractMoto and BikerCollision look for the tag:
+		///   Moto [Moto]: Rigidbody2D (hull), GroundingTest, Controller2D, MotoBuilder, MotoSoundController, 6 AudioSource
+		///     Chassis / Suspension / FrontWhellPivot: Rigidbody2D, DamperJoint2D (+ its SliderJoint2D, SpringJoint2D)
+		///                             / FrontWheel [FrontWheel]: Rigidbody2D, CircleCollider2D, HingeJoint2D, Wheel2D, DeatractMoto, GroundingTest, AudioSource
+		///                               / FrontWheelSprite: SpriteRenderer, SetWheelMoto
+		///                        / Chep: Rigidbody2D, HingeJoint2D
+		///                             / BackWheel [Fin]: as FrontWheel / BackWheelSprite
+		///             / LLegPivot, RLegPivot, HandsPivot, BodyPivotA, BodyPivotB, BodyPivotC
+		///     Biker: BikerController, Animation / Rider / Body, LLeg, RLeg, LHand, RHand: Rigidbody2D, HingeJoint2D
+		///                                         Body / Head [Shlem]: Rigidbody2D, CircleCollider2D, BikerCollision, 2 AudioSource
+		/// </summary>
 		static GameObject Bike()
 		{
 			GameObject moto = Make("Moto", "Moto");

@@ -171,24 +171,12 @@ public class GUIController : MonoBehaviour {
 			tracks [level]._itemPositionTime = time;
 		}
 
-		if (place <= 3 && tracks [level]._BronzeStatusData._Gold != 0) {
-			GameData.MyGold += tracks [level]._BronzeStatusData._Gold;
-			GameData.MyMedal += tracks [level]._BronzeStatusData._Medal;
-			PlayerPrefs.SetInt ("MyFullMedal", PlayerPrefs.GetInt ("MyFullMedal") + tracks [level]._BronzeStatusData._Medal);
-			tracks [level]._BronzeStatusData._Gold = 0;
-		}
-		if (place <= 2 && tracks [level]._SilverStatusData._Gold != 0) {
-			GameData.MyGold += tracks [level]._SilverStatusData._Gold;
-			GameData.MyMedal += tracks [level]._SilverStatusData._Medal;
-			PlayerPrefs.SetInt ("MyFullMedal", PlayerPrefs.GetInt ("MyFullMedal") + tracks [level]._SilverStatusData._Medal);
-			tracks [level]._SilverStatusData._Gold = 0;
-		}
-		if (place == 1 && tracks [level]._GoldStatusData._Gold != 0) {
-			GameData.MyGold += tracks [level]._GoldStatusData._Gold;
-			GameData.MyMedal += tracks [level]._GoldStatusData._Medal;
-			PlayerPrefs.SetInt ("MyFullMedal", PlayerPrefs.GetInt ("MyFullMedal") + tracks [level]._GoldStatusData._Medal);
-			tracks [level]._GoldStatusData._Gold = 0;
-		}
+		if (place <= 3)
+			Pay (ref tracks [level]._BronzeStatusData._Gold, tracks [level]._BronzeStatusData._Medal);
+		if (place <= 2)
+			Pay (ref tracks [level]._SilverStatusData._Gold, tracks [level]._SilverStatusData._Medal);
+		if (place == 1)
+			Pay (ref tracks [level]._GoldStatusData._Gold, tracks [level]._GoldStatusData._Medal);
 
 		if (place <= 3 && level + 1 < tracks.Length) {
 			tracks [level + 1]._itemOpened = true;
@@ -196,5 +184,15 @@ public class GUIController : MonoBehaviour {
 
 		_gameData.SetDataTour ();
 		GameData.SaveCurrency ();
+	}
+
+	// A tier not paid yet pays its gold and medals; its gold set to 0 marks it paid.
+	static void Pay (ref int gold, int medal) {
+		if (gold == 0)
+			return;
+		GameData.MyGold += gold;
+		GameData.MyMedal += medal;
+		PlayerPrefs.SetInt ("MyFullMedal", PlayerPrefs.GetInt ("MyFullMedal") + medal);
+		gold = 0;
 	}
 }
