@@ -120,10 +120,10 @@ public class DeatractMoto : MonoBehaviour {
                             break;
                     }
                 }
-            }
-            if (setuse)
-            {
-                PlayerPrefs.SetInt("DeadCount", PlayerPrefs.GetInt("DeadCount") + 1);
+                if (setuse)
+                {
+                    PlayerPrefs.SetInt("DeadCount", PlayerPrefs.GetInt("DeadCount") + 1);
+                }
             }
         }
         catch { }
