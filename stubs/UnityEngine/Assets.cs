@@ -55,15 +55,31 @@ namespace UnityEngine
 		public float length { get; set; }
 	}
 
+	// Enabling a source plays it (playOnAwake), disabling stops it. While it plays, time runs with the
+	// clock from where it was set; at the clip's end the source stops and time is back at 0.
 	public class AudioSource : Behaviour
 	{
+		float from, at;
+		bool playing;
+
 		public AudioClip clip { get; set; }
 		public float volume { get; set; } = 1;
-		public float time { get; set; }
-		public bool isPlaying { get; private set; }
+		public float time
+		{
+			get { return isPlaying ? from + Time.time - at : from; }
+			set { from = value; at = Time.time; }
+		}
+		public bool isPlaying
+		{
+			get
+			{
+				if (playing && clip != null && from + Time.time - at >= clip.length) Stop();
+				return playing;
+			}
+		}
 
-		public void Play() { isPlaying = true; }
-		public void Stop() { isPlaying = false; }
+		public void Play() { playing = true; at = Time.time; }
+		public void Stop() { playing = false; from = 0; }
 	}
 
 	public enum PlayMode { StopSameLayer = 0, StopAll = 4 }

@@ -164,6 +164,7 @@ namespace UnityEngine
 			{
 				if (value == isEnabled) return;
 				isEnabled = value;
+				if (this is AudioSource a) { if (value) a.Play(); else a.Stop(); }
 				if (this is MonoBehaviour b && gameObject.activeInHierarchy) EngineHost.Send(b, value ? "OnEnable" : "OnDisable");
 			}
 		}
