@@ -91,8 +91,8 @@ public class MotoSound : MonoBehaviour {
                 stop = false;
             }
 
-            // When the start clip reaches its end, play passes to the idle loop.
-            if (neitral && MotoSoundStart.time == MotoSoundStart.clip.length)
+            // When the start clip nears its end, play passes to the idle loop.
+            if (neitral && MotoSoundStart.time >= MotoSoundStart.clip.length - 1)
             {
                 MotoSoundNonAcel.enabled = true;
                 MotoSoundStart.enabled = false;
@@ -119,9 +119,9 @@ public class MotoSound : MonoBehaviour {
                     MotoSoundAcel.enabled = false;
                 }
 
-                // Once the acceleration clip has played through, stable latches and holds until
-                // the throttle drops.
-                if (MotoSoundAcel.time == MotoSoundAcel.clip.length)
+                // Once the acceleration clip nears its end, stable latches and holds until the
+                // throttle drops.
+                if (MotoSoundAcel.time >= MotoSoundAcel.clip.length - 1)
                 {
                     stable = true;
                 }

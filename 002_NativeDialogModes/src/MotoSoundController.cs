@@ -56,8 +56,9 @@ public class MotoSoundController : MonoBehaviour
             MotoSoundNonAcel.volume = 0;
             MotoSoundStableAcel.volume = 0;
         }
-        else
+        else if (MotoSoundStart.volume == 0)
         {
+            // Only when sound comes back on: the engine logic below fades and restores the volumes.
             MotoSoundStart.volume = volume;
             MotoSoundStop.volume = volume;
             MotoSoundAcel.volume = volume;
@@ -87,7 +88,7 @@ public class MotoSoundController : MonoBehaviour
                 start = true;
                 stop=false;
             }
-            if (neitral == true && MotoSoundStart.time == MotoSoundStart.clip.length)
+            if (neitral == true && MotoSoundStart.time >= MotoSoundStart.clip.length - 1)
             {
                 MotoSoundNonAcel.enabled = true;
                 MotoSoundStart.enabled = false;
