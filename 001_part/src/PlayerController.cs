@@ -36,6 +36,8 @@ public class PlayerController : MonoBehaviour
             // camera faces.
             moveDirection = Camera.main.transform.TransformDirection(moveDirection);
             moveDirection *= speed;
+            if (isJump)
+                moveDirection.y = jumpSpeed;
         }
         moveDirection.y -= gravity * Time.deltaTime;
         CharacterController controller = (CharacterController)GetComponent(typeof(CharacterController));
