@@ -157,7 +157,7 @@ public class Mover : MonoBehaviour {
 
 		//проверка наличия земли под ногами
 		hitO =  Physics2D.Raycast(new Vector2(LeftWheel.transform.position.x, LeftWheel.transform.position.y - 1.5f), 
-		new Vector2(LeftWheel.transform.position.x, LeftWheel.transform.position.y - 5), 1);
+		new Vector2(0, -1), 1);
 		
 		
 		Debug.DrawLine(new Vector2(LeftWheel.transform.position.x, LeftWheel.transform.position.y-3f), new Vector3(LeftWheel.transform.position.x,LeftWheel.transform.position.y - 1,0), Color.red);
