@@ -250,7 +250,7 @@ public class RaceTests
 		Assert.False(Play.Get<BikerController>("Moto/Biker").LLeg.enabled);
 	}
 
-	/// <summary>DeatractMoto: a hit at the threshold is no crash; the back wheel frees its own and its holder's joints; Repair undoes it.</summary>
+	/// <summary>DeatractMoto: a hit at the threshold is no crash; the back wheel frees its own and its holder's joints; a later hit counts no more deaths; Repair undoes it.</summary>
 	[Fact]
 	public void OnlyAHardWheelHitCrashesAndRepairUndoesIt()
 	{
@@ -260,12 +260,14 @@ public class RaceTests
 		Play.Do("collide " + Back + " Ground 30");
 		HingeJoint2D axle = Play.Get<HingeJoint2D>(Back), swingArm = Play.Get<HingeJoint2D>("Moto/Chassis/Suspension/Chep");
 		Assert.Equal(new[] { false, false, false, false }, new[] { Bike.enabled, Play.Get<Wheel2D>(Back).enabled, axle.enabled, swingArm.enabled });
+		Play.Do("collide " + Back + " Ground 5");
+		Assert.Equal(1, PlayerPrefs.GetInt("DeadCount"));
 		Play.Do("call " + Back + ".DeatractMoto.Repair");
 		Assert.Equal(new[] { true, true, true, true }, new[] { Bike.enabled, Play.Get<Wheel2D>(Back).enabled, axle.enabled, swingArm.enabled });
 		Assert.Equal(1, PlayerPrefs.GetInt("DeadCount_0_0"));
 	}
 
-	/// <summary>Job 19: race music starts and fades in, the engine goes from start to throttle to idle and off on a crash, hard wheel hits sound, the finish fades the music.</summary>
+	/// <summary>Job 19: race music starts and fades in, the engine goes from start to throttle (fading into the cruise clip) to idle and off on a crash, hard wheel hits sound, the finish fades the music.</summary>
 	[Fact]
 	public void SoundsFollowTheRace()
 	{
@@ -280,6 +282,8 @@ public class RaceTests
 
 		Play.Do("touch 1780 140 Began");
 		Assert.True(engine.MotoSoundAcel.enabled && !engine.MotoSoundNonAcel.enabled);
+		Play.Frames(60);
+		Assert.True(engine.MotoSoundStableAcel.enabled && engine.MotoSoundAcel.volume < 0.5f);
 		Play.Do("touch 1780 140 Ended");
 		Assert.True(engine.MotoSoundNonAcel.enabled && engine.MotoSoundNonAcel.isPlaying && !engine.MotoSoundAcel.enabled);
 
@@ -298,7 +302,7 @@ public class RaceTests
 		Assert.Equal(0.05f, music.volume, 3);
 	}
 
-	/// <summary>Job 19: MotoSound, the older engine sound put on the bike, starts on the first move, then switches throttle and idle clips.</summary>
+	/// <summary>Job 19: MotoSound, the older engine sound put on the bike, starts on the first move, then switches idle, throttle and cruise clips.</summary>
 	[Fact]
 	public void MotoSoundSwitchesEngineClips()
 	{
@@ -317,6 +321,8 @@ public class RaceTests
 		sound.vertical = 1;
 		Play.Frames(1);
 		Assert.True(e.MotoSoundAcel.enabled && !e.MotoSoundNonAcel.enabled);
+		Play.Frames(60);
+		Assert.True(e.MotoSoundStableAcel.enabled && !e.MotoSoundAcel.enabled);
 	}
 
 	/// <summary>Job 19: with the Sound and Music prefs off the music, engine, hits and crash sounds are silent.</summary>

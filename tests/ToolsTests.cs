@@ -125,6 +125,8 @@ public class ToolsTests : IDisposable
 		Vector3 p = Example.Commands.FindObject("Player").transform.position;
 		Assert.Equal(0f, p.y);
 		Assert.InRange(p.x, 0.5f, 2f);
+		Play.Do("set Jump.SButtonCS.ButtonPressed true", "frames 5");
+		Assert.True(Example.Commands.FindObject("Player").transform.position.y > 0);
 	}
 
 	[Fact]
