@@ -124,7 +124,7 @@ public class Controller2D : MonoBehaviour {
 			if (!ForwAnim)
 			{
 				setAF (true, false, false);
-				BikerAnim.GetComponent<Animation> ().Play ("AnimBack", PlayMode.StopAll);
+				BikerAnim.GetComponent<Animation> ().Play ("AnimForw", PlayMode.StopAll);
 			}
 		}
 		else
@@ -197,10 +197,10 @@ public class Controller2D : MonoBehaviour {
         }
         else
         {
-            // When the brake is let go the wheel masses go back to 5 and 4, undoing the mass that
-            // BrakingWheel raised.
-            BackWheel.mass = 5;
-            FrontWheel.mass = 4;
+            // When the brake is let go the wheel masses go back to the builder's weights, undoing
+            // the mass that BrakingWheel raised.
+            BackWheel.mass = par.wheightGroup.BWheelWeight;
+            FrontWheel.mass = par.wheightGroup.FWheelWeight;
         }
         
         // Add a spot o angular force... wheeeeeeee!
