@@ -46,9 +46,9 @@ public class DamperJoint2D : MonoBehaviour
 
     private void Update()
     {
-        // In the editor this runs every frame, in edit mode and in play mode alike, so Inspector
-        // edits show up at once; built players apply only in FixedUpdate.
-        if (Application.isEditor)
+        // In the editor this runs every frame in edit mode, and in play mode only with ApplyInPlay,
+        // so Inspector edits show up at once; built players apply only in FixedUpdate.
+        if (Application.isEditor && (!Application.isPlaying || ApplyInPlay))
             Apply();
     }
 

@@ -52,6 +52,9 @@ namespace UnityEngine
 			}
 		}
 
+		// The host runs the game only, never the editor's edit mode.
+		public static bool isPlaying { get { return true; } }
+
 		public static string dataPath
 		{
 			get { return Environment.GetEnvironmentVariable("UNITY_DATA_PATH") ?? Path.Combine(AppContext.BaseDirectory, "data"); }
