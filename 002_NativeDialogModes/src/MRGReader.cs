@@ -277,8 +277,8 @@ public class MRGReader : MonoBehaviour {
   		}
     }
 
-    void OnApplicationQuit(){
-        // The stream stays open for the whole session because readMap seeks in it on every level
+    void OnDestroy(){
+        // The stream stays open while the race lasts because readMap seeks in it on every level
         // change.
         file.Close();
     }
