@@ -162,7 +162,7 @@ public class RaceTests
 		Assert.Equal(1.1f, Play.Get<SpringJoint2D>("Moto/Chassis/Suspension/FrontWhellPivot").distance, 3);
 		Assert.Equal(Play.Get<GameData>("GameData")._WheelData[1].Name, Play.Get<SetWheelMoto>(Back + "/BackWheelSprite").name);
 
-		Play.Do("key R");
+		Play.Do("key R", "frames 1");
 		Assert.Equal(new Vector3(4, 1.2f, 0), At("Moto"));
 		Assert.Equal(Vector2.zero, Bike.Hull.velocity);
 	}
@@ -177,7 +177,7 @@ public class RaceTests
 		Play.Do("set Moto.Transform.position 60,5", "frames 3");
 		Assert.InRange(At("Main Camera").x, 10, 50);
 		Transform moto = Commands.FindObject("Moto").transform;
-		Play.Do("key R");
+		Play.Do("key R", "frames 1");
 		Assert.Equal(new Vector3(4, 1.2f, 0), moto.position);
 		Assert.True(moto == null && Application.loadedLevel == 1);
 	}

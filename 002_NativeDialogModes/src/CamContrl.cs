@@ -2,9 +2,16 @@ using UnityEngine;
 
 public class CamContrl : MonoBehaviour {
 	public GameObject player;
+	private bool restart;
 	// Use this for initialization
 	void Start () 
 	{
+	}
+	// A key press is seen in Update, which runs every frame, and acted on at the next physics step.
+	void Update ()
+	{
+		if (Input.GetKeyDown(KeyCode.R))
+			restart = true;
 	}
     /// <summary>
     /// Follows player the same way Vehicles2DExample follows its vehicle. player must be assigned.
@@ -12,7 +19,7 @@ public class CamContrl : MonoBehaviour {
     void FixedUpdate()
     {
         //restart current scene ... BRUTAL!
-        if (Input.GetKeyDown(KeyCode.R))
+        if (restart)
             Application.LoadLevel(Application.loadedLevelName);
 
         //simple camera movement

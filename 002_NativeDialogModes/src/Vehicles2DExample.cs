@@ -10,12 +10,20 @@ public class Vehicles2DExample : MonoBehaviour
 	private GameObject _currentVehicle;
 	
 	private bool _showInfo = true;
+	private bool _restart;
 
 	// Use this for initialization
 	void Start ()
 	{
 			//set the first selected vehicle as active and disable controls on others
 			SetControls(0);
+	}
+
+	// A key press is seen in Update, which runs every frame, and acted on at the next physics step.
+	void Update ()
+	{
+			if(Input.GetKeyDown(KeyCode.R))
+					_restart = true;
 	}
 
 	/// <summary>
@@ -25,7 +33,7 @@ public class Vehicles2DExample : MonoBehaviour
 	void FixedUpdate ()
 	{
 			//restart current scene ... BRUTAL!
-			if(Input.GetKeyDown(KeyCode.R))
+			if(_restart)
 					Application.LoadLevel(Application.loadedLevelName);
 			
 			//simple camera movement
