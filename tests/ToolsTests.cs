@@ -53,6 +53,10 @@ public class ToolsTests : IDisposable
 		Editor();
 		Play.Do("add GameData FIXMYSTUPID", "frames 1", "set GameData.FIXMYSTUPID.enableall true", "set GameData.FIXMYSTUPID.fix true", "set GameData.FIXMYSTUPID.fixMoto true", "frames 1");
 		Assert.Equal(new[] { true, true }, PlayerPrefsX.GetBoolArray("LevelOpened0"));
+		Assert.Equal(new[] { true, true }, PlayerPrefsX.GetBoolArray("LevelOpened1"));
+		Assert.Equal(new[] { true, true }, PlayerPrefsX.GetBoolArray("Tur_Data_itemOpened"));
+		Assert.Equal(new[] { 4, 4 }, PlayerPrefsX.GetIntArray("Position0"));
+		Assert.Equal(new[] { 300, 350 }, PlayerPrefsX.GetIntArray("G_Gold0"));
 		Assert.Equal(new[] { true, true, true, true }, PlayerPrefsX.GetBoolArray("Data_itemBought"));
 	}
 

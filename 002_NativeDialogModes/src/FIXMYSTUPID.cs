@@ -27,7 +27,7 @@ public class FIXMYSTUPID : MonoBehaviour {
             bool[] _itemOpeneds = new bool[data._TurnamentData.Count];
             bool[] _itemBoughts = new bool[data._TurnamentData.Count];
             //for TurnAmentData
-            for (int j = 0; j < data._TurnamentData.Count - 1; j++)
+            for (int j = 0; j < data._TurnamentData.Count; j++)
             {
                 bool hing = enableall;
                 // The first tournament is always opened and bought, whatever enableall says.
@@ -73,6 +73,11 @@ public class FIXMYSTUPID : MonoBehaviour {
                     _itemLevelPositions[i] = td._itemLevelPosition;
                 }
                 _LevelEnableds[0] = true;
+                // The first track stays open and keeps its own position and medal values.
+                _itemLevelPositions[0] = tur.Tracks[0]._itemLevelPosition;
+                _Gs[0] = tur.Tracks[0]._GoldStatusData._Gold;
+                _Ss[0] = tur.Tracks[0]._SilverStatusData._Gold;
+                _Bs[0] = tur.Tracks[0]._BronzeStatusData._Gold;
                 // Keys carry the tournament index j, so each tournament has its own saved arrays.
                 PlayerPrefsX.SetBoolArray("LevelOpened" + j, _LevelEnableds);
                 PlayerPrefsX.SetIntArray("Position" + j, _itemLevelPositions);
