@@ -34,7 +34,8 @@ public class ToolsTests : IDisposable
 	public void MotoBuilderAndMotoParametersLoadTuningAndRebuildTheBike()
 	{
 		Editor();
-		Play.Do("new Bike", "add Bike MotoBuilder", "add Bike MotoParameters", "new Chep", "set Chep.Transform.parent Bike", "add Chep Rigidbody2D", "set Chep.Rigidbody2D.mass 3");
+		Play.Do("new Bike", "add Bike MotoBuilder", "add Bike MotoParameters", "new Chep", "set Chep.Transform.parent Bike", "add Chep Rigidbody2D", "set Chep.Rigidbody2D.mass 3",
+			"add Bike Rigidbody2D", "new BackWheel", "set BackWheel.Transform.parent Bike", "add BackWheel Rigidbody2D", "set BackWheel.Rigidbody2D.mass 2");
 		foreach (string tool in new[] { "MotoBuilder", "MotoParameters" })
 			Play.Do($"set Bike.{tool}.gameData GameData", $"set Bike.{tool}.motoIndex 2", $"set Bike.{tool}.loadData true");
 		Play.Do("set Bike.MotoBuilder.Rebuild true", "frames 1");
@@ -43,8 +44,14 @@ public class ToolsTests : IDisposable
 		Assert.Equal((2600f, 38f, 15f), (builder.Acceleration, builder.MaxSpeed, builder.MaxSpeedBack));
 		Assert.Equal((2600f, 38f, 15f), (parameters.Acceleration, parameters.MaxSpeed, parameters.MaxSpeedBack));
 		Assert.Same(Play.Get<Rigidbody2D>("Bike/Chep"), builder.Chep);
-		Assert.Same(Play.Get<Rigidbody2D>("Bike/BWheel"), builder.BWheel);
-		Assert.Equal(7f, builder.FullWeight);
+		Assert.Same(Play.Get<Rigidbody2D>("Bike/BackWheel"), builder.BWheel);
+		Assert.Same(Play.Get<Rigidbody2D>("Bike"), builder.Hull);
+		Assert.Equal(8f, builder.FullWeight);
+		// A bike without its parts as children still gets its weights each frame.
+		Play.Do("new Bare", "add Bare Rigidbody2D", "add Bare MotoBuilder");
+		Play.Get<MotoBuilder>("Bare").wheightGroup.HullWeight = 6f;
+		Play.Frames(1);
+		Assert.Equal(6f, Play.Get<Rigidbody2D>("Bare").mass);
 	}
 
 	[Fact]

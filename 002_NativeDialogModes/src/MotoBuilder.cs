@@ -134,16 +134,16 @@ public class MotoBuilder : MonoBehaviour
             Hull = GetComponent<Rigidbody2D>();
 
         if (Chep == null)
-            Chep = transform.FindChild("Chep").GetComponent<Rigidbody2D>();
+            Chep = transform.FindChild("Chep") == null ? null : transform.FindChild("Chep").GetComponent<Rigidbody2D>();
 
         if (Damper == null)
-            Damper = transform.FindChild("FrontWhellPivot").GetComponent<Rigidbody2D>();
+            Damper = transform.FindChild("FrontWhellPivot") == null ? null : transform.FindChild("FrontWhellPivot").GetComponent<Rigidbody2D>();
 
         if (BWheel == null)
-            BWheel = transform.FindChild("BackWheel").GetComponent<Rigidbody2D>();
+            BWheel = transform.FindChild("BackWheel") == null ? null : transform.FindChild("BackWheel").GetComponent<Rigidbody2D>();
 
         if (FWheel == null)
-            FWheel = transform.FindChild("FrontWheel").GetComponent<Rigidbody2D>();
+            FWheel = transform.FindChild("FrontWheel") == null ? null : transform.FindChild("FrontWheel").GetComponent<Rigidbody2D>();
 
         // The Inspector weights are pushed to the bodies every editor frame, so any mass set
         // straight on a Rigidbody2D is lost unless Rebuild first reads it back.
@@ -236,20 +236,20 @@ public class MotoBuilder : MonoBehaviour
         Rebuild = false;
 
         if (Hull == null)
-            Hull = GetOrCreatePart("Hull");
+            Hull = GetComponent<Rigidbody2D>() == null ? GetOrCreatePart("Hull") : GetComponent<Rigidbody2D>();
 
         if (Chep == null)
             Chep = GetOrCreatePart("Chep");
 
         if (Damper == null)
-            Damper = GetOrCreatePart("Damper");
+            Damper = GetOrCreatePart("FrontWhellPivot");
 
 
         if (FWheel == null)
-            FWheel = GetOrCreatePart("FWheel");
+            FWheel = GetOrCreatePart("FrontWheel");
 
         if (BWheel == null)
-            BWheel = GetOrCreatePart("BWheel");
+            BWheel = GetOrCreatePart("BackWheel");
 
 
         // Reading masses back here is the reverse of what Update does, so Rebuild is the way to
