@@ -24,7 +24,10 @@ public class MenuTests
 		Assert.Equal(new[] { true, false, false, false }, PlayerPrefsX.GetBoolArray("Data_itemIsMine"));
 		Assert.Equal(new[] { true, false, false, false }, PlayerPrefsX.GetBoolArray("WheelData_itemIsMine"));
 		Assert.Equal(2, PlayerPrefsX.GetBoolArray("BonuseTourFirst").Length);
+		Assert.Equal(new[] { false, true }, PlayerPrefsX.GetBoolArray("PackOpenSet"));
 		Assert.True(Play.Shows("Tournaments"));
+		Play.Do("key Backspace");
+		Assert.Equal(2, PlayerPrefs.GetInt("GameDataSave"));
 
 		GameData.MyGold = 345;
 		GameData.SaveCurrency();

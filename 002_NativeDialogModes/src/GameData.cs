@@ -348,7 +348,7 @@ public class GameData : MonoBehaviour {
                 }
             }
             PlayerPrefsX.SetBoolArray("PackDataSet", packDataSet);
-            PlayerPrefsX.SetBoolArray("PackOpenSet", packDataSet);
+            PlayerPrefsX.SetBoolArray("PackOpenSet", packDataOpen);
         }
         if (LoadGUI != null)
         {
@@ -398,7 +398,7 @@ public class GameData : MonoBehaviour {
         MyGoldValue = "[ " + _MyGold.ToString("X8") + " ] " + MyGold;
         MyMedalValue = "[ " + _MyStar.ToString("X8") + " ] " + MyMedal;
         MyBrilliantValue = "[ " + _MyCrys.ToString("X8") + " ] " + MyBrilliant;
-        if (Input.GetKeyDown(KeyCode.Backspace))
+        if (Application.isEditor && Input.GetKeyDown(KeyCode.Backspace))
         {
             PlayerPrefs.DeleteAll();
         }
