@@ -201,4 +201,23 @@ public class OfferTests
 		Play.Click(950, 700);
 		Assert.Equal(610, Play.Item("Grip", "Box").Rect.x);
 	}
+
+	/// <summary>A tournament bought (as the bonus check and the shop buy it), rewritten and reloaded keeps its product id,
+	/// coming-soon flag, bonus wheel and shop price fields, and its tracks keep theirs.</summary>
+	[Fact]
+	public void ABoughtTournamentKeepsItsOfferAndBonusWheelFields()
+	{
+		Play.ToMenu();
+		GameData.TurnamentData pro = Data._TurnamentData[1];
+		pro._soon = pro.BonuseWheel = pro.NoClose = pro.ShowShopPrice = pro.Tracks[1].BonuseWheel = pro.Tracks[1].ShowShopPrice = true;
+		pro.BonuseWheelIndex = pro.Tracks[1].BonuseWheelIndex = 3;
+		pro.BonuseWheelText = pro.Tracks[1].BonuseWheelText = pro.Tracks[1].CostReal = "Grip";
+		Data._TurnamentData[1] = pro;
+		Data.SetGameBought(1);
+		Data.SetGameData(1);
+		pro = Data._TurnamentData[1];
+		Assert.Equal((502, true, true, true, true, 3, "Grip"), (pro._itemID, pro._soon, pro.BonuseWheel, pro.NoClose, pro.ShowShopPrice, pro.BonuseWheelIndex, pro.BonuseWheelText));
+		GameData.TrackData rocks = pro.Tracks[1];
+		Assert.Equal((true, true, 3, "Grip", "Grip"), (rocks.BonuseWheel, rocks.ShowShopPrice, rocks.BonuseWheelIndex, rocks.BonuseWheelText, rocks.CostReal));
+	}
 }

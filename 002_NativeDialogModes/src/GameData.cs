@@ -817,6 +817,7 @@ public class GameData : MonoBehaviour {
         tur._itemTexture = _TurnamentData[_num]._itemTexture;
         tur._itemNameRu = _TurnamentData[_num]._itemNameRu;
         tur._itemNameEn = _TurnamentData[_num]._itemNameEn;
+        tur._itemID = _TurnamentData[_num]._itemID;
         tur._itemDesc = _TurnamentData[_num]._itemDesc;
         tur._itemOpened = _TurnamentData[_num]._itemOpened;
         tur._itemBought = _TurnamentData[_num]._itemBought;
@@ -835,7 +836,12 @@ public class GameData : MonoBehaviour {
         tur.isOffer = _TurnamentData[_num].isOffer;
         tur.isWheel = _TurnamentData[_num].isWheel;
         tur.BuyIndex = _TurnamentData[_num].BuyIndex;
+        tur.BonuseWheel = _TurnamentData[_num].BonuseWheel;
+        tur.BonuseWheelIndex = _TurnamentData[_num].BonuseWheelIndex;
+        tur.BonuseWheelTexture = _TurnamentData[_num].BonuseWheelTexture;
+        tur.BonuseWheelText = _TurnamentData[_num].BonuseWheelText;
         tur.NoClose = _TurnamentData[_num].NoClose;
+        tur.ShowShopPrice = _TurnamentData[_num].ShowShopPrice;
         tur.CostGold = _TurnamentData[_num].CostGold;
         tur.CostCrystall = _TurnamentData[_num].CostCrystall;
         tur.CostReal = _TurnamentData[_num].CostReal;
@@ -852,6 +858,7 @@ public class GameData : MonoBehaviour {
         _TurnamentData[_num].Tracks[0]._itemOpened = true;
 
         tur.Tracks = _TurnamentData[_num].Tracks;
+        tur._soon = _TurnamentData[_num]._soon;
 
         tur._itemOpened = true;
         tur._itemBought = true;
@@ -907,6 +914,7 @@ public class GameData : MonoBehaviour {
             tur._itemTextureRu = _TurnamentData[i]._itemTextureRu;
             tur._itemNameRu = _TurnamentData[i]._itemNameRu;
             tur._itemNameEn = _TurnamentData[i]._itemNameEn;
+            tur._itemID = _TurnamentData[i]._itemID;
             tur._itemDesc = _TurnamentData[i]._itemDesc;
             // A bought tournament always counts as opened, even if its opened flag was saved as
             // false.
@@ -927,7 +935,12 @@ public class GameData : MonoBehaviour {
             tur.isOffer = _TurnamentData[i].isOffer;
             tur.isWheel = _TurnamentData[i].isWheel;
             tur.BuyIndex = _TurnamentData[i].BuyIndex;
+            tur.BonuseWheel = _TurnamentData[i].BonuseWheel;
+            tur.BonuseWheelIndex = _TurnamentData[i].BonuseWheelIndex;
+            tur.BonuseWheelTexture = _TurnamentData[i].BonuseWheelTexture;
+            tur.BonuseWheelText = _TurnamentData[i].BonuseWheelText;
             tur.NoClose = _TurnamentData[i].NoClose;
+            tur.ShowShopPrice = _TurnamentData[i].ShowShopPrice;
             tur.CostGold = _TurnamentData[i].CostGold;
             tur.CostCrystall = _TurnamentData[i].CostCrystall;
             tur.CostReal = _TurnamentData[i].CostReal;
@@ -973,10 +986,16 @@ public class GameData : MonoBehaviour {
 
                 tau.isWheel = _TurnamentData[i].Tracks[j].isWheel;
                 tau.BuyIndex = _TurnamentData[i].Tracks[j].BuyIndex;
+                tau.BonuseWheel = _TurnamentData[i].Tracks[j].BonuseWheel;
+                tau.BonuseWheelIndex = _TurnamentData[i].Tracks[j].BonuseWheelIndex;
+                tau.BonuseWheelTexture = _TurnamentData[i].Tracks[j].BonuseWheelTexture;
+                tau.BonuseWheelText = _TurnamentData[i].Tracks[j].BonuseWheelText;
                 tau.NoClose = _TurnamentData[i].Tracks[j].NoClose;
+                tau.ShowShopPrice = _TurnamentData[i].Tracks[j].ShowShopPrice;
                 tau.LooseCount = _TurnamentData[i].Tracks[j].LooseCount;
                 tau.CostGold = _TurnamentData[i].Tracks[j].CostGold;
                 tau.CostCrystall = _TurnamentData[i].Tracks[j].CostCrystall;
+                tau.CostReal = _TurnamentData[i].Tracks[j].CostReal;
                 tau.AlreadyShowed = _TurnamentData[i].Tracks[j].AlreadyShowed;
                 tau.Text1 = _TurnamentData[i].Tracks[j].Text1;
                 tau.Text2 = _TurnamentData[i].Tracks[j].Text2;
@@ -1018,8 +1037,7 @@ public class GameData : MonoBehaviour {
     }
 
     /// <summary>
-    /// This copies tournament _num into a fresh struct and saves all tournament data. It does not
-    /// copy NoClose, so that field is reset to false.
+    /// This copies tournament _num into a fresh struct and saves all tournament data.
     /// </summary>
     public void SetGameData(int _num)
     {
@@ -1030,6 +1048,7 @@ public class GameData : MonoBehaviour {
         tur._itemTexture = _TurnamentData[_num]._itemTexture;
         tur._itemNameRu = _TurnamentData[_num]._itemNameRu;
         tur._itemNameEn = _TurnamentData[_num]._itemNameEn;
+        tur._itemID = _TurnamentData[_num]._itemID;
         tur._itemDesc = _TurnamentData[_num]._itemDesc;
         tur._itemOpened = _TurnamentData[_num]._itemOpened;
         tur._itemBought = _TurnamentData[_num]._itemBought;
@@ -1048,6 +1067,12 @@ public class GameData : MonoBehaviour {
         tur.isOffer = _TurnamentData[_num].isOffer;
         tur.isWheel = _TurnamentData[_num].isWheel;
         tur.BuyIndex = _TurnamentData[_num].BuyIndex;
+        tur.BonuseWheel = _TurnamentData[_num].BonuseWheel;
+        tur.BonuseWheelIndex = _TurnamentData[_num].BonuseWheelIndex;
+        tur.BonuseWheelTexture = _TurnamentData[_num].BonuseWheelTexture;
+        tur.BonuseWheelText = _TurnamentData[_num].BonuseWheelText;
+        tur.NoClose = _TurnamentData[_num].NoClose;
+        tur.ShowShopPrice = _TurnamentData[_num].ShowShopPrice;
         tur.CostGold = _TurnamentData[_num].CostGold;
         tur.CostCrystall = _TurnamentData[_num].CostCrystall;
         tur.CostReal = _TurnamentData[_num].CostReal;
