@@ -169,7 +169,8 @@ public class ShopTests
 	}
 
 	/// <summary>LoadDataCoins: a sale slot takes its CoinsUpData entry only inside its own window; once the chain's first
-	/// offer is bought, its follow-up takes the slot inside the follow-up's window (windows from 00:00: 24 h open, -1 h shut).</summary>
+	/// offer is bought, its follow-up takes the slot inside the follow-up's window (windows from 00:00: 24 h open, -1 h shut);
+	/// a plain slot inside its window keeps its own fields.</summary>
 	[Fact]
 	public void CoinSlotsTakeOffersInsideTheirWindows()
 	{
@@ -180,17 +181,19 @@ public class ShopTests
 			new GameData.CoinsUpData { Name = "FIRST", _itemID = 901, _itemHours = -1, _numOfNextSales = 2, _itemSales = true },
 			new GameData.CoinsUpData { Name = "SLOT", _itemID = 902, _itemSales = true },
 			new GameData.CoinsUpData { Name = "NEXT", _itemID = 903, _itemHours = 24, _itemSales = true } };
-		d._coinsStartItem = new[] { 0, 0 };
+		d._coinsStartItem = new[] { 0, 0, 0 };
 		System.Func<string> load = () =>
 		{
 			d._CoinsData = new List<GameData.CoinsData> {
 				new GameData.CoinsData { Name = "OPEN", _itemSales = true, _itemHours = 24, _numInCoinsThis = 1 },
-				new GameData.CoinsData { Name = "SHUT", _itemSales = true, _itemHours = -1, _numInCoinsThis = 1 } };
+				new GameData.CoinsData { Name = "SHUT", _itemSales = true, _itemHours = -1, _numInCoinsThis = 1 },
+				new GameData.CoinsData { Name = "GOLD", _itemHours = 24, _itemMinute = 30, _ifGold = true } };
 			d.LoadDataCoins();
 			return string.Join(" ", d._CoinsData.Select(c => c.Name));
 		};
-		Assert.Equal("SLOT SHUT", load());
+		Assert.Equal("SLOT SHUT GOLD", load());
+		Assert.True(d._CoinsData[2]._ifGold && d._CoinsData[2]._itemMinute == 30);
 		PlayerPrefs.SetString("901", "buy");
-		Assert.Equal("NEXT NEXT", load());
+		Assert.Equal("NEXT NEXT GOLD", load());
 	}
 }

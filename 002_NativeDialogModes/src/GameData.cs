@@ -1153,13 +1153,12 @@ public class GameData : MonoBehaviour {
             int numInCoinsThis = _CoinsData[i]._numInCoinsThis;
             if (_curTimer >= _startTime && _curTimer <= _endTime)
             {
-                // A slot without _itemSales is refreshed from its own data. The copy does not set
-                // _itemMinute or _itemTextureVertical, so those fields end up at their defaults in
-                // _CoinsData[i].
+                // A slot without _itemSales is refreshed from its own data.
                 if (!_CoinsData[i]._itemSales)
                 {
                     cd.Name = _CoinsData[i].Name;
                     cd._itemTexture = _CoinsData[i]._itemTexture;
+                    cd._itemTextureVertical = _CoinsData[i]._itemTextureVertical;
                     cd._itemNameRu = _CoinsData[i]._itemNameRu;
                     cd._itemNameEn = _CoinsData[i]._itemNameEn;
                     cd._itemID = _CoinsData[i]._itemID;
@@ -1172,14 +1171,17 @@ public class GameData : MonoBehaviour {
                     cd._ifBonuse = _CoinsData[i]._ifBonuse;
                     cd._BonuseProcent = _CoinsData[i]._BonuseProcent;
                     cd._ifMedal = _CoinsData[i]._ifMedal;
+                    cd._ifGold = _CoinsData[i]._ifGold;
                     cd._itemSales = _CoinsData[i]._itemSales;
                     cd._itemIsSalers = _CoinsData[i]._itemIsSalers;
+                    cd._itemBuy = _CoinsData[i]._itemBuy;
                     cd._itemDelete = _CoinsData[i]._itemDelete;
                     cd._itemStartDay = _CoinsData[i]._itemStartDay;
                     cd._itemStartHour = _CoinsData[i]._itemStartHour;
                     cd._itemStartMinute = _CoinsData[i]._itemStartMinute;
                     cd._numOfNextSales = _CoinsData[i]._numOfNextSales;
                     cd._itemHours = _CoinsData[i]._itemHours;
+                    cd._itemMinute = _CoinsData[i]._itemMinute;
                     cd._itemRearm = _CoinsData[i]._itemRearm;
                     cd._numInCoinsThis = _CoinsData[i]._numInCoinsThis;
                     _CoinsData[i] = cd;
