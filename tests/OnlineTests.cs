@@ -84,7 +84,10 @@ public class OnlineTests : IDisposable
 	{
 		Lobby();
 		CreateParty();
+		Play.Do("set ClientScript.enemyBike null");
 		Play.Click("Create");
+		Play.Do("server SinToClient 59.73 0 0 1 0 0 0");
+		Assert.Equal(S.GAME, ClientScript.status);
 		Play.Frames(300);
 		Play.Do("server SinToClient 59.73 0 0 1 0 0 0", "set Moto.Transform.position 20,3");
 		Assert.Equal(S.GAME, ClientScript.status);

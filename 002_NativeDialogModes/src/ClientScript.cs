@@ -341,7 +341,6 @@ public class ClientScript : MonoBehaviour
 		active=true;
 		if(mes.Type.Equals("SinToClient"))
 		{
-		Vector3 oldEnemyPos=enemyBike.transform.position;
 			
 		aimPos=new Vector3((float)mes.GetDouble(0),(float)mes.GetDouble(1),0);
 		Vector2 enemyV=new Vector3((float)mes.GetDouble(3),(float)mes.GetDouble(4));
@@ -355,6 +354,7 @@ public class ClientScript : MonoBehaviour
 			float enemyRotation= (float)mes.GetDouble(2);
 			if(enemyBike!=null)
 			{
+		Vector3 oldEnemyPos=enemyBike.transform.position;
 		 Vector3 bikeRotation=enemyBike.transform.rotation.ToEulerAngles();
 			
 		deltaRotation=((enemyRotation-bikeRotation.z)/3.14f*180f)+delay*av;
