@@ -386,6 +386,7 @@ public class ClientScript : MonoBehaviour
 				    if(timerUnSinc>maxNumPing)
 					{
 						SendCreateParty(NameRoom);
+						timerUnSinc=0;
 						print ("race not create on server, next attempt");
 					}
 				}
