@@ -202,7 +202,7 @@ public class RaceTests
 		Assert.Equal(6, PlayerPrefs.GetInt("MyFullMedal"));
 	}
 
-	/// <summary>Job 17: the start gate starts the clock once, the clock holds while locked, resumes where it stood, stops on a drop and restarts from zero.</summary>
+	/// <summary>Job 17: the start gate starts the clock once, the clock holds while locked, resumes where it stood, stops on a drop and restarts from zero; Space outside the editor leaves it.</summary>
 	[Fact]
 	public void TimerPausesResumesAndDrops()
 	{
@@ -215,6 +215,8 @@ public class RaceTests
 		Assert.Equal(2, Info.currentTime, 2);
 		Play.Do("call Manager.GameInfo.TimerStart", "frames 25");
 		Assert.Equal(0.5, Info.currentTime, 2);
+		Play.Do("key Space");
+		Assert.Equal(0.52, Info.currentTime, 2);
 	}
 
 	/// <summary>PlayerPosition: 30/40/50 s bounds inclusive, the better place or time kept, each tier paid once, the next track opened from place 3.</summary>

@@ -61,9 +61,9 @@ public class GameInfo : MonoBehaviour {
 	
 	// Update is called once per frame
 	void Update () {
-		if (Input.GetKeyDown(KeyCode.Space))
+		if (Application.isEditor && Input.GetKeyDown(KeyCode.Space))
 		{
-			// The space key moves startTime back, adding 30 seconds to the shown time.
+			// In the editor, the space key moves startTime back, adding 30 seconds to the shown time.
 			startTime -= 30.0f;
 		}
 		if (_play) {
