@@ -89,6 +89,10 @@ public class OfferTests
 		Assert.False(Play.Shows("Rookie tournament complete!"));
 		Assert.Equal(1, PlayerPrefs.GetInt("CurrentStock"));
 		Assert.True(Play.Shows("90") && Play.Shows("150") && Play.Shows("3500"));
+		Play.Click("Close");
+		Gui.ShowSaleGUI();
+		Play.Frames(1);
+		Assert.True(Play.Shows("90"));
 	}
 
 	[Fact]
@@ -142,6 +146,14 @@ public class OfferTests
 		Assert.Equal(70, PlayerPrefs.GetInt("BrilliantCount"));
 		Play.Click(Ticket);
 		Assert.True(Play.Shows("100") && Play.Shows("Уже куплено!") && !Play.Shows("30"));
+		GameData.MyBrilliant = 100;
+		Play.Click("100");
+		Play.Click("Buy");
+		Play.Click(Ticket);
+		Play.Click("600");
+		Play.Click("Buy");
+		Play.Frames(1);
+		Assert.Null(Ticket);
 	}
 
 	[Fact]

@@ -55,10 +55,10 @@ public partial class GameGUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// While a sale is running, this waits until the saved end time has passed and then only marks
-	/// the sale as shown. STOCK_WORK is left true here; makeSale clears it. With no sale running,
-	/// it looks for the first weekday sale whose hour window holds the current hour. Equal
-	/// StartHour and EndHour means the sale runs all day, and the window includes EndHour.
+	/// While a sale is running, this waits until the saved end time has passed and then marks
+	/// the sale as shown and ends it. With no sale running, it looks for the first weekday sale
+	/// not shown yet whose hour window holds the current hour. Equal StartHour and EndHour means
+	/// the sale runs all day, and the window includes EndHour.
 	/// </summary>
 	public void testSale(){
 		if (STOCK_WORK) {
@@ -70,12 +70,13 @@ public partial class GameGUI : MonoBehaviour {
 				return;
 			}
 			PlayerPrefs.SetInt ("Stock"+_gameData._StockData.IndexOf(STOCK_DATA)+"AlreadyShow", 1);
+			STOCK_WORK = false;
 		} else {
 			int dayOfWeek = (int)DateTime.Now.DayOfWeek;
 			int hourOfDay = DateTime.Now.Hour;
 			for (int i = 0; i < _gameData._StockData.Count; i++) {
 				GameData.StockData ST = _gameData._StockData [i];
-				if (ST.DayOfWheek == dayOfWeek) {
+				if (ST.DayOfWheek == dayOfWeek && PlayerPrefs.GetInt ("Stock" + i + "AlreadyShow", 0) == 0) {
 					if (ST.StartHour == ST.EndHour || (ST.StartHour <= hourOfDay && ST.EndHour >= hourOfDay)) {
 						STOCK_DATA = _gameData._StockData [i];
 						DateTime NowTime = DateTime.Now;
@@ -104,13 +105,11 @@ public partial class GameGUI : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// This always clears STOCK_WORK first, so a weekday sale started by testSale in the same call
-	/// is dropped unless a tournament sale replaces it. A tournament sale starts only once per
-	/// stock entry, tracked by its AlreadyShow flag. "Tournament" defaults to -1, so entries with
-	/// AfterTour -1 match before any tournament is finished.
+	/// A tournament sale replaces a running sale, which otherwise goes on. A tournament sale starts
+	/// only once per stock entry, tracked by its AlreadyShow flag. "Tournament" defaults to -1, so
+	/// entries with AfterTour -1 match before any tournament is finished.
 	/// </summary>
 	public void makeSale(){
-		STOCK_WORK = false;
 		int FinishedTour = PlayerPrefs.GetInt("Tournament",-1);
 		print("B!! FinishedTour = "+FinishedTour);
 		for (int i = 0; i < _gameData._StockData.Count; i++) {
@@ -162,7 +161,7 @@ public partial class GameGUI : MonoBehaviour {
 		PlayerPrefs.SetString ("GlobalPos", _GlobalPos);
 	}
 	/// <summary>
-	/// The order matters: testSale may expire or start a sale, then makeSale recomputes STOCK_WORK.
+	/// The order matters: testSale may expire or start a sale, then makeSale may replace it.
 	/// </summary>
 	public void ShowSaleGUI(){
 		testSale ();
