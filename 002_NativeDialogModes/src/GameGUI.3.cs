@@ -271,6 +271,7 @@ public partial class GameGUI : MonoBehaviour {
 				WheelData = _gameData._PaksData[Item.ItemPosition]._itemWheel;
 				MedalData = _gameData._PaksData[Item.ItemPosition]._itemMedal;
 				NumPack = Item.ItemPosition;
+				BuyingPackIndex = Item.ItemPosition;
 				// This overwrites MedalData from the pack with the per-screen _itemMedal array
 				// indexed by the slot number i, so that array must have at least three entries.
 				MedalData = _itemMedal [i];
