@@ -109,7 +109,7 @@ public class MenuTests
 		Assert.Equal(1, Application.loadedLevel);
 	}
 
-	/// <summary>Job 8: the profile shows currencies, deaths, bikes and wheels owned, tracks won and a tournament's time.</summary>
+	/// <summary>Job 8: the profile shows currencies, deaths, bikes (a hidden one not bought left out) and wheels owned, tracks won and a tournament's time.</summary>
 	[Fact]
 	public void ProfileShowsTheProgress()
 	{
@@ -129,6 +129,9 @@ public class MenuTests
 		Assert.Equal(2, EngineHost.LastGUI.Count(i => i.Text == "2/4"));
 		Play.Click("");
 		Assert.True(Play.Shows("Tournaments"));
+		Data.SetHideBike(3);
+		Play.Click("Profile");
+		Assert.True(Play.Shows("2/3"));
 	}
 
 	/// <summary>Job 9: the music and sound switches mute the menu, the control style is stored, FAQ and Facebook open their pages.</summary>

@@ -341,7 +341,7 @@ public partial class GameGUI : MonoBehaviour {
         int _BikeDataHide = 0;
         for (int i = 0; i < _gameData._BikeData.Count; i++)
         {
-            if (_gameData._BikeData[i]._itemBought)
+            if (_gameData._BikeData[i]._itemBought && !_gameData._BikeData[i]._itemHide)
             {
                 _BikeData++;
             }  
@@ -354,7 +354,7 @@ public partial class GameGUI : MonoBehaviour {
         ClearText.alignment = TextAnchor.UpperCenter;
         // Hidden bikes are removed from both sides of the count, so the ratio covers only visible
         // bikes. Example: 10 bikes, 2 hidden (one of them bought), 5 bought gives 4/8.
-        GUI.Box(new Rect(645, offsetProfileY + (460) + 15, 300, 150), (_BikeData - _BikeDataHide) + "/" + (_gameData._BikeData.Count - _BikeDataHide), ClearText);
+        GUI.Box(new Rect(645, offsetProfileY + (460) + 15, 300, 150), _BikeData + "/" + (_gameData._BikeData.Count - _BikeDataHide), ClearText);
         ClearText.alignment = TextAnchor.UpperLeft;
 
         GUI.Box(new Rect(70, offsetProfileY + (560) + 15, 1350, 150), string.Empty + ProfileLang[7], ClearText);
