@@ -68,6 +68,14 @@ public class OfferTests
 		Assert.Equal(offered, Play.Shows("No, thanks"));
 	}
 
+	/// <summary>Flags saved for fewer tournaments than there are (or none): the last tournament's bonus is still offered.</summary>
+	[Fact]
+	public void ShortSavedFlagsStillOfferTheBonus()
+	{
+		PendingBonus(1, () => PlayerPrefsX.SetBoolArray("BonuseTourFirst", new bool[1]));
+		Assert.True(Play.Shows("+500"));
+	}
+
 	[Fact]
 	public void DeclinedOfferLeavesTheTrackCardsWorking()
 	{

@@ -998,14 +998,14 @@ public partial class GameGUI : MonoBehaviour
 		
 		BonuseTourThird = new bool[_gameData._TurnamentData.Count];
 		
-		// The loaded arrays replace the ones allocated just above. Their length is whatever was
-		// saved, not the current tournament count, so BonuseNewSet indexes them by tournament
-		// number and needs the saved arrays to be at least that long.
-		BonuseTourFirst = PlayerPrefsX.GetBoolArray("BonuseTourFirst");
+		// The loaded arrays replace the ones allocated just above. They hold one flag per
+		// tournament, false where none was saved, since BonuseNewSet indexes them by tournament
+		// number.
+		BonuseTourFirst = PlayerPrefsX.GetBoolArray("BonuseTourFirst", false, _gameData._TurnamentData.Count);
 		
-		BonuseTourSecond = PlayerPrefsX.GetBoolArray("BonuseTourSecond");
+		BonuseTourSecond = PlayerPrefsX.GetBoolArray("BonuseTourSecond", false, _gameData._TurnamentData.Count);
 		
-		BonuseTourThird = PlayerPrefsX.GetBoolArray("BonuseTourThird");
+		BonuseTourThird = PlayerPrefsX.GetBoolArray("BonuseTourThird", false, _gameData._TurnamentData.Count);
 		
 		// This is delayed by 0.4 s rather than called directly, so Awake2 and the other start-up
 		// code run before bonuses are checked.
