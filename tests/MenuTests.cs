@@ -13,7 +13,7 @@ public class MenuTests
 		ClientScript.status = ClientScript.Status.NONE;
 	}
 
-	/// <summary>Job 1: seeds a first save, loads it on the next launch, wipes an old save with the notice; Escape quits.</summary>
+	/// <summary>Job 1: seeds a first save, keeps one button background across frames, loads the save on the next launch, wipes an old save with the notice; Escape quits.</summary>
 	[Fact]
 	public void LaunchSeedsLoadsAndWipesTheSave()
 	{
@@ -25,6 +25,9 @@ public class MenuTests
 		Assert.Equal(new[] { true, false, false, false }, PlayerPrefsX.GetBoolArray("WheelData_itemIsMine"));
 		Assert.Equal(2, PlayerPrefsX.GetBoolArray("BonuseTourFirst").Length);
 		Assert.True(Play.Shows("Tournaments"));
+		Texture background = Gui.GreenBtn.normal.background;
+		Play.Frames(1);
+		Assert.Same(background, Gui.GreenBtn.normal.background);
 
 		GameData.MyGold = 345;
 		GameData.SaveCurrency();

@@ -230,11 +230,16 @@ public partial class GameGUI : MonoBehaviour {
 			ButtonSound.volume=0.23F;
 		}
 	}
+	// The buttons' plain background, made once and released in OnDestroy.
+	Texture2D BtnTexture;
 	// Update is called once per frame
 	void Update () {
 		#region BtnColor
 		bool trueStat=true;
-		Texture2D texture = new Texture2D(1,1);
+		if (BtnTexture == null) {
+			BtnTexture = new Texture2D(1,1);
+		}
+		Texture2D texture = BtnTexture;
 		texture.SetPixel(0,0,new Color(0.25f, 0.25f, 0.25f));
 		texture.Apply();
 		GreenBtn.normal.background=texture;

@@ -159,6 +159,7 @@ public partial class GameGUI : MonoBehaviour {
 	void OnDestroy(){
 		PlayerPrefs.SetString ("MenuPos", menuPosition);
 		PlayerPrefs.SetString ("GlobalPos", _GlobalPos);
+		Destroy (BtnTexture);
 	}
 	/// <summary>
 	/// The order matters: testSale may expire or start a sale, then makeSale may replace it.
