@@ -70,7 +70,7 @@ public partial class GameGUI : MonoBehaviour {
 			// into an inert box.
 			if (CommingSoon || isAskExit)
 			{
-				GUI.Box(new Rect(_w1, _h1+20, _w, _h), "" + MainText[0], Button);
+				GUI.Box(new Rect(_w1, _h1, _w, _h), "" + MainText[0], Button);
 			}
 			else if (GUI.Button(new Rect(_w1, _h1, _w, _h), "" + MainText[0], Button))
 			{
