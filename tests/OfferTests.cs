@@ -164,6 +164,26 @@ public class OfferTests
 		Assert.Null(Ticket);
 	}
 
+	/// <summary>A sale card left in the dialog stays on sale when a workshop bike is bought next.</summary>
+	[Fact]
+	public void CancelledSaleCardStaysOnSale()
+	{
+		Launch(saleDay: 0);
+		Play.Click("Close");
+		Play.Click(Ticket);
+		Play.Click("30");
+		Play.Click("Cancel");
+		GameData.MyGold = 2000;
+		Play.Click("Workshop");
+		Play.Click("Bikes");
+		Play.Frames(105);
+		Play.Click(1450, 560);
+		Play.Click("Buy");
+		Play.Click(100, 50);
+		Play.Click(Ticket);
+		Assert.NotNull(Play.Item("30"));
+	}
+
 	[Fact]
 	public void SaleStartRules()
 	{

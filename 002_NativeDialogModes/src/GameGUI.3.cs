@@ -380,6 +380,7 @@ public partial class GameGUI : MonoBehaviour {
 			if (GUI.Button(new Rect((540), (575), ((244) * _correct), ((82) * _correct)), ("" + HelpButtonText[6]), (ConcretGUI_No_Btn))) {
 				_Concret = false;
 				if (oldPos != "") { menuPosition = oldPos; }
+				SaleItemBuyingIndex = -1;
 				ButtonSound.clip = buttonSound[1]; ButtonSound.enabled = true; ButtonSound.Play ();
 			}
 			if (GUI.Button(new Rect((1020), (575), ((243) * _correct), (81) * _correct), ("" + HelpButtonText[5] ), (ConcretGUI_Yes_Btn)) ) 
@@ -466,11 +467,13 @@ public partial class GameGUI : MonoBehaviour {
 			if (GUI.Button(new Rect((540), (575), ((244) * _correct), ((82) * _correct)), ("" + HelpButtonText[6]), (ConcretGUI_No_Btn))) {
 				_Concret = false;
 				menuPosition = oldPos;
+				SaleItemBuyingIndex = -1;
 				ButtonSound.clip = buttonSound[1]; ButtonSound.enabled = true; ButtonSound.Play ();
 			}
 			if (GUI.Button(new Rect((1020), (575), ((243) * _correct), (81) * _correct), ("" + HelpButtonText[5] ), (ConcretGUI_Yes_Btn)) ) 
 			{
 				menuPosition = oldPos;
+				SaleItemBuyingIndex = -1;
 				print(_DataType + "\t" +_BuyPosition + "\t" + _MinuseMoney);
 				switch(_DataType)
 				{
