@@ -13,7 +13,7 @@ public class MenuTests
 		ClientScript.status = ClientScript.Status.NONE;
 	}
 
-	/// <summary>Job 1: seeds a first save, loads it on the next launch, wipes an old save with the notice; Escape quits.</summary>
+	/// <summary>Job 1: seeds a first save (Backspace wipes it only in the editor), keeps one button background across frames, loads the save on the next launch, wipes an old save with the notice; Escape quits.</summary>
 	[Fact]
 	public void LaunchSeedsLoadsAndWipesTheSave()
 	{
@@ -28,6 +28,9 @@ public class MenuTests
 		Assert.True(Play.Shows("Tournaments"));
 		Play.Do("key Backspace");
 		Assert.Equal(2, PlayerPrefs.GetInt("GameDataSave"));
+		Texture background = Gui.GreenBtn.normal.background;
+		Play.Frames(1);
+		Assert.Same(background, Gui.GreenBtn.normal.background);
 
 		GameData.MyGold = 345;
 		GameData.SaveCurrency();
@@ -112,7 +115,7 @@ public class MenuTests
 		Assert.Equal(1, Application.loadedLevel);
 	}
 
-	/// <summary>Job 8: the profile shows currencies, deaths, bikes and wheels owned, tracks won and a tournament's time.</summary>
+	/// <summary>Job 8: the profile shows currencies, deaths, bikes (a hidden one not bought left out) and wheels owned, tracks won and a tournament's time.</summary>
 	[Fact]
 	public void ProfileShowsTheProgress()
 	{
@@ -132,6 +135,9 @@ public class MenuTests
 		Assert.Equal(2, EngineHost.LastGUI.Count(i => i.Text == "2/4"));
 		Play.Click("");
 		Assert.True(Play.Shows("Tournaments"));
+		Data.SetHideBike(3);
+		Play.Click("Profile");
+		Assert.True(Play.Shows("2/3"));
 	}
 
 	/// <summary>Job 9: the music and sound switches mute the menu, the control style is stored, FAQ and Facebook open their pages.</summary>

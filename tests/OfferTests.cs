@@ -68,6 +68,14 @@ public class OfferTests
 		Assert.Equal(offered, Play.Shows("No, thanks"));
 	}
 
+	/// <summary>Flags saved for fewer tournaments than there are (or none): the last tournament's bonus is still offered.</summary>
+	[Fact]
+	public void ShortSavedFlagsStillOfferTheBonus()
+	{
+		PendingBonus(1, () => PlayerPrefsX.SetBoolArray("BonuseTourFirst", new bool[1]));
+		Assert.True(Play.Shows("+500"));
+	}
+
 	[Fact]
 	public void DeclinedOfferLeavesTheTrackCardsWorking()
 	{
@@ -89,6 +97,10 @@ public class OfferTests
 		Assert.False(Play.Shows("Rookie tournament complete!"));
 		Assert.Equal(1, PlayerPrefs.GetInt("CurrentStock"));
 		Assert.True(Play.Shows("90") && Play.Shows("150") && Play.Shows("3500"));
+		Play.Click("Close");
+		Gui.ShowSaleGUI();
+		Play.Frames(1);
+		Assert.True(Play.Shows("90"));
 	}
 
 	[Fact]
@@ -142,6 +154,34 @@ public class OfferTests
 		Assert.Equal(70, PlayerPrefs.GetInt("BrilliantCount"));
 		Play.Click(Ticket);
 		Assert.True(Play.Shows("100") && Play.Shows("Уже куплено!") && !Play.Shows("30"));
+		GameData.MyBrilliant = 100;
+		Play.Click("100");
+		Play.Click("Buy");
+		Play.Click(Ticket);
+		Play.Click("600");
+		Play.Click("Buy");
+		Play.Frames(1);
+		Assert.Null(Ticket);
+	}
+
+	/// <summary>A sale card left in the dialog stays on sale when a workshop bike is bought next.</summary>
+	[Fact]
+	public void CancelledSaleCardStaysOnSale()
+	{
+		Launch(saleDay: 0);
+		Play.Click("Close");
+		Play.Click(Ticket);
+		Play.Click("30");
+		Play.Click("Cancel");
+		GameData.MyGold = 2000;
+		Play.Click("Workshop");
+		Play.Click("Bikes");
+		Play.Frames(105);
+		Play.Click(1450, 560);
+		Play.Click("Buy");
+		Play.Click(100, 50);
+		Play.Click(Ticket);
+		Assert.NotNull(Play.Item("30"));
 	}
 
 	[Fact]
