@@ -950,7 +950,7 @@ public partial class GameGUI : MonoBehaviour
 	
 	public void MoneyDataSet()
 	{
-		// This persists the in-memory currency counts under the same keys that Awake4 reads back.
+		// This persists the in-memory currency counts under the same keys that LoadSaves reads back.
 		PlayerPrefs.SetInt("GoldCount", GameData.MyGold);
 		PlayerPrefs.SetInt("BrilliantCount", GameData.MyBrilliant);
 		PlayerPrefs.SetInt("MedalCount", GameData.MyMedal);
@@ -960,7 +960,7 @@ public partial class GameGUI : MonoBehaviour
 	{
 	}
 	
-	void Awake4()
+	void LoadSaves()
 	{
 		_gameData = GameObject.Find("GameData").GetComponent<GameData>();
 
@@ -1007,11 +1007,11 @@ public partial class GameGUI : MonoBehaviour
 		
 		BonuseTourThird = PlayerPrefsX.GetBoolArray("BonuseTourThird", false, _gameData._TurnamentData.Count);
 		
-		// This is delayed by 0.4 s rather than called directly, so Awake2 and the other start-up
-		// code run before bonuses are checked.
+		// This is delayed by 0.4 s rather than called directly, so LoadCurrentSale and the other
+		// start-up code run before bonuses are checked.
 		Invoke("BonuseNewSet", 0.4f);
 
-		Awake2();
+		LoadCurrentSale();
 	}
 	
 	public void BonuseNewSet()
@@ -1122,7 +1122,7 @@ public partial class GameGUI : MonoBehaviour
 	}
 	
 	/// <summary>
-	/// This saves the three tier flag arrays under the same keys Awake4 loads them from.
+	/// This saves the three tier flag arrays under the same keys LoadSaves loads them from.
 	/// </summary>
 	void BonuseReset()
 	{

@@ -72,12 +72,12 @@ public partial class GameGUI : MonoBehaviour {
 	}
 	private void Start()
 	{
-		Awake4 ();
-		// Start4 runs a tenth of a second later, after Awake4 and other objects have had a frame
-		// to initialise.
-		Invoke("Start4", 0.1f);
+		LoadSaves ();
+		// StartMenu runs a tenth of a second later, after LoadSaves and other objects have had a
+		// frame to initialise.
+		Invoke("StartMenu", 0.1f);
 	}
-	void Start4()
+	void StartMenu()
 	{
 		dt = System.DateTime.Now;
 
@@ -210,7 +210,7 @@ public partial class GameGUI : MonoBehaviour {
 
 	void FixedUpdate () {
 		// While online, a ping is sent every time3 physics steps; a failed ping drops the
-		// connection and reloads this scene with code 5 so Start4 shows the notice.
+		// connection and reloads this scene with code 5 so StartMenu shows the notice.
 		if (ClientScript.isPvP) {
 			timer3--;
 			if (timer3<=0) {

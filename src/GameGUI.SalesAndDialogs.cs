@@ -140,7 +140,7 @@ public partial class GameGUI : MonoBehaviour {
 	/// "CurrentStock" is never cleared in the code shown, so the last started sale is reloaded on
 	/// every launch. stockIndex must still be a valid index into _StockData.
 	/// </summary>
-	void Awake2()
+	void LoadCurrentSale()
 	{
 		DateTime.TryParse (PlayerPrefs.GetString("LastExit",""),out LastExit);
 		int stockIndex = PlayerPrefs.GetInt ("CurrentStock",-1);
@@ -155,7 +155,7 @@ public partial class GameGUI : MonoBehaviour {
 		PlayerPrefs.SetString ("LastExit", DateTime.Now.ToString ());
 		PlayerPrefs.Save ();
 	}
-	// Leaving the menu scene keeps its page; Start4 brings it back on the return.
+	// Leaving the menu scene keeps its page; StartMenu brings it back on the return.
 	void OnDestroy(){
 		PlayerPrefs.SetString ("MenuPos", menuPosition);
 		PlayerPrefs.SetString ("GlobalPos", _GlobalPos);
