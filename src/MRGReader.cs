@@ -202,7 +202,7 @@ public class MRGReader : MonoBehaviour {
         byte[] bytes = new byte[4];
         for (int i = 0; i < bytes.Length; i++)//32 разрядное число - перебираем 4 байта
 		{
-            bytes[i] = (byte)this.stream.ReadByte();
+            bytes[i] = this.stream.ReadByte();
         }
 
 		if (this.isEndian)
@@ -219,7 +219,7 @@ public class MRGReader : MonoBehaviour {
         byte[] bytes = new byte[2];
         for (int i = 0; i < bytes.Length; i++)
         {
-            bytes[i] = (byte)this.stream.ReadByte();
+            bytes[i] = this.stream.ReadByte();
         }
 
         if (this.isEndian)
