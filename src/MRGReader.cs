@@ -207,8 +207,7 @@ public class MRGReader : MonoBehaviour {
 
 		if (this.isEndian)
             Array.Reverse(bytes);//Если у нас как и у всех нормальных людей то меняем местами, а если нет - то нет (biendan)
-		int result = BitConverter.ToInt32(bytes, 0);
-        return result;
+        return BitConverter.ToInt32(bytes, 0);
     }
 
     /// <summary>
@@ -225,8 +224,7 @@ public class MRGReader : MonoBehaviour {
         if (this.isEndian)
               Array.Reverse(bytes);//Если у нас как и у всех нормальных людей то меняем местами, а если нет - то нет (biendan)
 
-        uint result = BitConverter.ToUInt16(bytes, 0);
-        return result;
+        return BitConverter.ToUInt16(bytes, 0);
     }
 
 	/// <summary>
