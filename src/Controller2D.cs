@@ -147,25 +147,25 @@ public class Controller2D : MonoBehaviour {
 
         // Grounding comes from GroundingTest on each part; a part without one keeps its last
         // value.
-        GroundingTest _temp = Hull.GetComponent<GroundingTest>();
+        GroundingTest grounding = Hull.GetComponent<GroundingTest>();
 
-        if (_temp != null)
-            HullGrounded = _temp.isGrounded;
+        if (grounding != null)
+            HullGrounded = grounding.isGrounded;
 
-        _temp = BackWheel.GetComponent<GroundingTest>();
+        grounding = BackWheel.GetComponent<GroundingTest>();
 
-        if (_temp != null)
-            BackWheelGrounded = _temp.isGrounded;
+        if (grounding != null)
+            BackWheelGrounded = grounding.isGrounded;
 
-        _temp = FrontWheel.GetComponent<GroundingTest>();
+        grounding = FrontWheel.GetComponent<GroundingTest>();
 
-        if (_temp != null)
-            FrontWheelGrounded = _temp.isGrounded;
+        if (grounding != null)
+            FrontWheelGrounded = grounding.isGrounded;
 
 		// Looked up by name every step; a missing "Up" object or a missing SButtonCS throws here.
-		GameObject _B = GameObject.Find("Up");
+		GameObject buttonUp = GameObject.Find("Up");
        
-        if (_B.GetComponent<SButtonCS>().ButtonPressed)
+        if (buttonUp.GetComponent<SButtonCS>().ButtonPressed)
             ButtonsActive = true;
         else
             ButtonsActive = false;
