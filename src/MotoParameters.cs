@@ -56,22 +56,22 @@ public class MotoParameters : MonoBehaviour
         // again.
         if (!loadData) return;
         loadData = false;
-        GameData.BikeData[] _bb;
-        _bb = gameData._BikeData.ToArray();
+        GameData.BikeData[] bikes;
+        bikes = gameData._BikeData.ToArray();
 
-        if (motoIndex < 0 || motoIndex >= _bb.Length)
+        if (motoIndex < 0 || motoIndex >= bikes.Length)
             return;
 
-        Acceleration = _bb[motoIndex].Acceleration;
-        MaxSpeed = _bb[motoIndex].MaxSpeed;
-        MaxSpeedBack = _bb[motoIndex].BackwardMaxSpeedFactor;
-        BrakingForce = _bb[motoIndex].BrakingForce;
+        Acceleration = bikes[motoIndex].Acceleration;
+        MaxSpeed = bikes[motoIndex].MaxSpeed;
+        MaxSpeedBack = bikes[motoIndex].BackwardMaxSpeedFactor;
+        BrakingForce = bikes[motoIndex].BrakingForce;
         // Nitro is fixed at 400 here as well, not taken from the data.
         Nitro = 400.0f;
-        AngularForceForward = _bb[motoIndex].AngularVelocityForceForward;
-        AngularForceBackward = _bb[motoIndex].AngularVelocityForceBackward;
-        VelocityLimit = _bb[motoIndex].VelocityLimit;
-        DetractForceFrontWheel = _bb[motoIndex].DestFrontWheel;
-        DetractForceBackWheel = _bb[motoIndex].DestBackWheel;
+        AngularForceForward = bikes[motoIndex].AngularVelocityForceForward;
+        AngularForceBackward = bikes[motoIndex].AngularVelocityForceBackward;
+        VelocityLimit = bikes[motoIndex].VelocityLimit;
+        DetractForceFrontWheel = bikes[motoIndex].DestFrontWheel;
+        DetractForceBackWheel = bikes[motoIndex].DestBackWheel;
     }
 }
