@@ -31,14 +31,14 @@ public class SetWheelMoto : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		int wheel = PlayerPrefs.GetInt ("Wheel");
-		Transform temp;
-		temp = gameObject.transform;
+		Transform root;
+		root = gameObject.transform;
 		// The root's tag decides whether this is the opponent's bike, which uses the enemy's wheel
 		// number.
-		while ((temp.parent != null)) {
-			temp = temp.parent;
+		while ((root.parent != null)) {
+			root = root.parent;
 		}
-		if (temp.gameObject.tag == "Enemy") {
+		if (root.gameObject.tag == "Enemy") {
 			wheel = ClientScript.enemyWheelNum;	
 		}
 		if (last_wheel != wheel) {
