@@ -71,10 +71,10 @@ public class Controller2D : MonoBehaviour {
 	/// Order is forward, back, stand; the flags record which clip last started, so a clip is not
 	/// started again each step.
 	/// </summary>
-	void setAF(bool a, bool b, bool c){
-		ForwAnim = a;
-		BckAnim = b;
-		stand = c;
+	void setAF(bool forward, bool back, bool standing){
+		ForwAnim = forward;
+		BckAnim = back;
+		stand = standing;
 	}
 
 	void AnimateBiker()
