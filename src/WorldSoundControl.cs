@@ -36,9 +36,9 @@ public class WorldSoundControl : MonoBehaviour {
 		float speed = 0;
 		float weight = other.rigidbody.mass;
 		for (int i=0; i<other.contacts.Length; i++){
-			float temp = Vector3.Project (other.relativeVelocity, other.contacts[i].normal).magnitude;
-			if (speed < temp) {
-				speed = temp;
+			float normalSpeed = Vector3.Project (other.relativeVelocity, other.contacts[i].normal).magnitude;
+			if (speed < normalSpeed) {
+				speed = normalSpeed;
 			}
 		}
 		// A rough energy, mass times speed squared: a 1 kg body at 4 units/s gives 16, which
