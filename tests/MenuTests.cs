@@ -13,7 +13,7 @@ public class MenuTests
 		ClientScript.status = ClientScript.Status.NONE;
 	}
 
-	/// <summary>Job 1: seeds a first save (Backspace wipes it only in the editor), keeps one button background across frames, loads the save on the next launch, wipes an old save with the notice; Escape quits.</summary>
+	/// <summary>Seeds a first save (Backspace wipes it only in the editor), keeps one button background across frames, loads the save on the next launch, wipes an old save with the notice; Escape quits.</summary>
 	[Fact]
 	public void LaunchSeedsLoadsAndWipesTheSave()
 	{
@@ -59,7 +59,7 @@ public class MenuTests
 		Assert.True(EngineHost.QuitRequested);
 	}
 
-	/// <summary>Job 2: the tournament carousel by arrow, keys and drag, the locked notice, an open tournament's tracks, back and Escape.</summary>
+	/// <summary>The tournament carousel by arrow, keys and drag, the locked notice, an open tournament's tracks, back and Escape.</summary>
 	[Fact]
 	public void TournamentCarouselOpensTracks()
 	{
@@ -90,7 +90,7 @@ public class MenuTests
 		Assert.True(Play.Shows("Tournaments"));
 	}
 
-	/// <summary>Job 3: a track card stores the race's keys and opens the loader, whose bar runs to 100 and loads the race.</summary>
+	/// <summary>A track card stores the race's keys and opens the loader, whose bar runs to 100 and loads the race.</summary>
 	[Fact]
 	public void TrackCardLoadsTheRaceThroughTheLoader()
 	{
@@ -115,7 +115,7 @@ public class MenuTests
 		Assert.Equal(1, Application.loadedLevel);
 	}
 
-	/// <summary>Job 8: the profile shows currencies, deaths, bikes (a hidden one not bought left out) and wheels owned, tracks won and a tournament's time.</summary>
+	/// <summary>The profile shows currencies, deaths, bikes (a hidden one not bought left out) and wheels owned, tracks won and a tournament's time.</summary>
 	[Fact]
 	public void ProfileShowsTheProgress()
 	{
@@ -140,7 +140,7 @@ public class MenuTests
 		Assert.True(Play.Shows("2/3"));
 	}
 
-	/// <summary>Job 9: the music and sound switches mute the menu, the control style is stored, FAQ and Facebook open their pages.</summary>
+	/// <summary>The music and sound switches mute the menu, the control style is stored, FAQ and Facebook open their pages.</summary>
 	[Fact]
 	public void SettingsSwitchSoundAndOpenLinks()
 	{
@@ -164,7 +164,7 @@ public class MenuTests
 		Assert.True(Play.Shows("Tournaments"));
 	}
 
-	/// <summary>Job 10: the Facebook share on the main menu pays 12 crystals once and saves them.</summary>
+	/// <summary>The Facebook share on the main menu pays 12 crystals once and saves them.</summary>
 	[Fact]
 	public void FacebookShareRewardsOnce()
 	{

@@ -98,7 +98,7 @@ public class OnlineTests : IDisposable
 		Assert.Contains("Send: Win", Play.Printed(() => Play.Do("trigger Finish Moto")));
 	}
 
-	/// <summary>Job 20: the race's screen online: waiting, ready, a crash lost, again, a win, and leave to the lobby.</summary>
+	/// <summary>The race's screen online: waiting, ready, a crash lost, again, a win, and leave to the lobby.</summary>
 	[Fact]
 	public void AnOnlineRaceIsLostOnACrashPlayedAgainWonAndLeftToTheLobby()
 	{

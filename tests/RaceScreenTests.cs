@@ -1,7 +1,7 @@
 using UnityEngine;
 using Xunit;
 
-/// <summary>Job 17: the race's screen (GUIController) and the way back to the menu.</summary>
+/// <summary>The race's screen (GUIController) and the way back to the menu.</summary>
 public class RaceScreenTests
 {
 	static GameInfo Info { get { return Play.Get<GameInfo>("Manager"); } }

@@ -39,7 +39,7 @@ public class RaceTests
 
 	static Vector3 At(string name) { return Commands.FindObject(name).transform.position; }
 
-	/// <summary>Job 15: the picked track's level of the shipped file becomes the ground, the gates, the bike's start and the camera; the list loads another; another card races its own level.</summary>
+	/// <summary>The picked track's level of the shipped file becomes the ground, the gates, the bike's start and the camera; the list loads another; another card races its own level.</summary>
 	[Fact]
 	public void TrackIsReadFromTheLevelsFile()
 	{
@@ -99,7 +99,7 @@ public class RaceTests
 		Assert.Equal(new[] { new Vector2(102, -51), new Vector2(-98, -51), new Vector2(102, -61) }, Terrain.pointsCoord.Cast<Vector2>());
 	}
 
-	/// <summary>Job 16: the touch buttons set the inputs; throttle drives the back wheel, lean tilts the hull, the rider leans, nitro lifts while the back wheel
+	/// <summary>The touch buttons set the inputs; throttle drives the back wheel, lean tilts the hull, the rider leans, nitro lifts while the back wheel
 	/// touches the ground (collide until leave), the brake stops the spin.</summary>
 	[Fact]
 	public void TouchButtonsDriveTheBike()
@@ -128,7 +128,7 @@ public class RaceTests
 		Assert.True(c.BikerAnim.IsPlaying("Stand"));
 	}
 
-	/// <summary>Job 16: the race bike has the fitted bike's tuning and wheel bonus: the same touch spins the back wheel by its acceleration (2000, 3000,
+	/// <summary>The race bike has the fitted bike's tuning and wheel bonus: the same touch spins the back wheel by its acceleration (2000, 3000,
 	/// then 2000 + the Grip wheel's 100) * 0.15 / mass 5 * 0.02 s; the Grip wheel's Dest 2 raises the crash threshold to 22.</summary>
 	[Fact]
 	public void FittedBikeDrivesTheBackWheel()
@@ -148,7 +148,7 @@ public class RaceTests
 		Assert.False(Bike.enabled);
 	}
 
-	/// <summary>Job 16: speed limit, camera, rider pose, suspension and fitted wheel follow the bike; R puts it back on the spawn point.</summary>
+	/// <summary>Speed limit, camera, rider pose, suspension and fitted wheel follow the bike; R puts it back on the spawn point.</summary>
 	[Fact]
 	public void RideIsFollowedAndRPutsTheBikeBack()
 	{
@@ -167,7 +167,7 @@ public class RaceTests
 		Assert.Equal(Vector2.zero, Bike.Hull.velocity);
 	}
 
-	/// <summary>Job 16: the older scripts: OldMotoStarter puts the bike back with R, CamContrl follows it and reloads the race with R.</summary>
+	/// <summary>The older scripts: OldMotoStarter puts the bike back with R, CamContrl follows it and reloads the race with R.</summary>
 	[Fact]
 	public void OldStarterAndCamContrlFollowTheBike()
 	{
@@ -182,7 +182,7 @@ public class RaceTests
 		Assert.True(moto == null && Application.loadedLevel == 1);
 	}
 
-	/// <summary>Job 17: the start gate starts the clock, the finish gate stops it and records a gold run: all tiers paid, next track open, saved.</summary>
+	/// <summary>The start gate starts the clock, the finish gate stops it and records a gold run: all tiers paid, next track open, saved.</summary>
 	[Fact]
 	public void FinishGateRecordsTheRun()
 	{
@@ -202,7 +202,7 @@ public class RaceTests
 		Assert.Equal(6, PlayerPrefs.GetInt("MyFullMedal"));
 	}
 
-	/// <summary>Job 17: the start gate starts the clock once, the clock holds while locked, resumes where it stood, stops on a drop and restarts from zero; Space outside the editor leaves it.</summary>
+	/// <summary>The start gate starts the clock once, the clock holds while locked, resumes where it stood, stops on a drop and restarts from zero; Space outside the editor leaves it.</summary>
 	[Fact]
 	public void TimerPausesResumesAndDrops()
 	{
@@ -238,7 +238,7 @@ public class RaceTests
 		Assert.Equal(1, tracks[1]._itemLevelPosition);
 	}
 
-	/// <summary>Job 18: a hard wheel hit or the head on the ground stops the controls and the rider, and counts the death under the track's key.</summary>
+	/// <summary>A hard wheel hit or the head on the ground stops the controls and the rider, and counts the death under the track's key.</summary>
 	[Theory]
 	[InlineData(Front + " Ground 30")]
 	[InlineData(Head + " Ground 1")]
@@ -269,7 +269,7 @@ public class RaceTests
 		Assert.Equal(1, PlayerPrefs.GetInt("DeadCount_0_0"));
 	}
 
-	/// <summary>Job 19: race music starts and fades in, the engine goes from start to throttle (fading into the cruise clip) to idle and off on a crash, hard wheel hits sound, the finish fades the music.</summary>
+	/// <summary>Race music starts and fades in, the engine goes from start to throttle (fading into the cruise clip) to idle and off on a crash, hard wheel hits sound, the finish fades the music.</summary>
 	[Fact]
 	public void SoundsFollowTheRace()
 	{
@@ -304,7 +304,7 @@ public class RaceTests
 		Assert.Equal(0.05f, music.volume, 3);
 	}
 
-	/// <summary>Job 19: MotoSound, the older engine sound put on the bike, starts on the first move, then switches idle, throttle and cruise clips.</summary>
+	/// <summary>MotoSound, the older engine sound put on the bike, starts on the first move, then switches idle, throttle and cruise clips.</summary>
 	[Fact]
 	public void MotoSoundSwitchesEngineClips()
 	{
@@ -327,7 +327,7 @@ public class RaceTests
 		Assert.True(e.MotoSoundStableAcel.enabled && !e.MotoSoundAcel.enabled);
 	}
 
-	/// <summary>Job 19: with the Sound and Music prefs off the music, engine, hits and crash sounds are silent.</summary>
+	/// <summary>With the Sound and Music prefs off the music, engine, hits and crash sounds are silent.</summary>
 	[Fact]
 	public void SoundAndMusicPrefsMute()
 	{

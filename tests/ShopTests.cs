@@ -26,7 +26,7 @@ public class ShopTests
 		Assert.Equal(new[] { gold, crystals, medals }, new[] { PlayerPrefs.GetInt("GoldCount"), PlayerPrefs.GetInt("BrilliantCount"), PlayerPrefs.GetInt("MedalCount") });
 	}
 
-	/// <summary>Job 4: a bike for gold and a wheel for crystals through the confirm dialog: paid, bought, fitted, kept after a relaunch.</summary>
+	/// <summary>A bike for gold and a wheel for crystals through the confirm dialog: paid, bought, fitted, kept after a relaunch.</summary>
 	[Fact]
 	public void BuyingABikeAndAWheelPaysFitsAndSavesThem()
 	{
@@ -50,7 +50,7 @@ public class ShopTests
 		Assert.True(Data._WheelData[2]._itemBought && Data._WheelData[2]._itemIsMine && !Data._WheelData[0]._itemIsMine);
 	}
 
-	/// <summary>Job 4, not enough funds: the dialog's button opens the Money tab at the crystal or the gold packs; nothing is bought.</summary>
+	/// <summary>Not enough funds: the dialog's button opens the Money tab at the crystal or the gold packs; nothing is bought.</summary>
 	[Theory]
 	[InlineData("Bikes", 2, -1470f)]
 	[InlineData("Wheels", 1, -5970f)]
@@ -68,7 +68,7 @@ public class ShopTests
 		AssertWallet(0, 0, 0);
 	}
 
-	/// <summary>Job 5: clicking a bought bike and a bought wheel fits them.</summary>
+	/// <summary>Clicking a bought bike and a bought wheel fits them.</summary>
 	[Fact]
 	public void ABoughtBikeAndWheelAreFittedByClickingThem()
 	{
@@ -85,7 +85,7 @@ public class ShopTests
 		Assert.True(Data._BikeData[1]._itemIsMine && Data._WheelData[2]._itemIsMine);
 	}
 
-	/// <summary>Job 6: a medal pack and a gold pack (Money tab) and the Starter pack (Packs tab) bought with crystals.</summary>
+	/// <summary>A medal pack and a gold pack (Money tab) and the Starter pack (Packs tab) bought with crystals.</summary>
 	[Fact]
 	public void PacksAreBoughtWithCrystals()
 	{
@@ -110,7 +110,7 @@ public class ShopTests
 		Assert.True(Play.Shows("Bought"));
 	}
 
-	/// <summary>Job 7: Soomla crystal packs, the KTInApp pack and the test screens answer unpaid (no grant, lock freed);
+	/// <summary>Soomla crystal packs, the KTInApp pack and the test screens answer unpaid (no grant, lock freed);
 	/// marked paid by the test (not from the console), they grant. The billing events are static and every launch subscribes again, so the test clears them
 	/// first: one subscriber each, so the grants are exact.</summary>
 	[Fact]
