@@ -24,12 +24,12 @@ public class TouchLook : MonoBehaviour
             {
                 if (touch.phase == TouchPhase.Moved && lookArea.Contains(touch.position))
                 {
-                    var fuck = touch.deltaPosition;
-                    float x = fuck.x * sensitivityX * Time.deltaTime;
+                    var delta = touch.deltaPosition;
+                    float x = delta.x * sensitivityX * Time.deltaTime;
                     // Horizontal drag drives yaw and vertical drag drives pitch; both are negated
                     // unless the matching invert flag is set.
                     x = invertX ? x : x * -1;
-                    float y = fuck.y * sensitivityY * Time.deltaTime;
+                    float y = delta.y * sensitivityY * Time.deltaTime;
                     y = invertY ? y : y * -1;
                     // Every moving touch inside the area adds its own rotation this frame.
                     transform.localEulerAngles = transform.localEulerAngles + new Vector3(y, x, 0);
