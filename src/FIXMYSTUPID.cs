@@ -29,16 +29,16 @@ public class FIXMYSTUPID : MonoBehaviour {
             //for TurnAmentData
             for (int j = 0; j < data._TurnamentData.Count; j++)
             {
-                bool hing = enableall;
+                bool unlocked = enableall;
                 // The first tournament is always opened and bought, whatever enableall says.
-                if (j == 0) hing = true;
+                if (j == 0) unlocked = true;
 
                 GameData.TurnamentData tur = data._TurnamentData[j];
-                tur._itemOpened = hing;
-                tur._itemBought = hing;
+                tur._itemOpened = unlocked;
+                tur._itemBought = unlocked;
 
-                _itemOpeneds[j] = hing;
-                _itemBoughts[j] = hing;
+                _itemOpeneds[j] = unlocked;
+                _itemBoughts[j] = unlocked;
 
                 bool[] _LevelEnableds = new bool[tur.Tracks.Length];
                 int[] _itemLevelPositions = new int[tur.Tracks.Length];
