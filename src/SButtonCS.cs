@@ -28,11 +28,11 @@ public class SButtonCS : MonoBehaviour {
 		// Input waits until a "Moto" object exists, so the bike can spawn after the buttons.
 		if (control == null) {
 			
-			GameObject temp = GameObject.Find ("Moto");
-			if(temp == null){
+			GameObject moto = GameObject.Find ("Moto");
+			if(moto == null){
 				return;
 			}
-			control = temp.GetComponent<Controller2D> ();
+			control = moto.GetComponent<Controller2D> ();
 			
 		}
 		if (ter.DeadTime == false) {
