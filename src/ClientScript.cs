@@ -487,13 +487,13 @@ public class ClientScript : MonoBehaviour
 		Vector3 delta=aimPos-enemyBike.transform.position;
 		Vector3 newPos=enemyBike.transform.position+delta/10f;
 		
-		float cosAlpha=enemyBike.transform.rotation.eulerAngles.z/180f*3.14f;
+		float angle=enemyBike.transform.rotation.eulerAngles.z/180f*3.14f;
 		
-		float x1=newPos.x-1.63f*Mathf.Cos(cosAlpha);
-		float y1=newPos.y-1.63f*Mathf.Sin(cosAlpha)-1.2f;
+		float x1=newPos.x-1.63f*Mathf.Cos(angle);
+		float y1=newPos.y-1.63f*Mathf.Sin(angle)-1.2f;
 		float deltaBackWheel=calculateDeltaY(x1,y1,list);
-		float x2=newPos.x+1.75f*Mathf.Cos(cosAlpha);
-		float y2=newPos.y+1.75f*Mathf.Sin(cosAlpha)-1.2f;
+		float x2=newPos.x+1.75f*Mathf.Cos(angle);
+		float y2=newPos.y+1.75f*Mathf.Sin(angle)-1.2f;
 		float deltaFrontWheel=calculateDeltaY(x2,y2,list);
 		float deltaYm=calculateDeltaY(newPos.x,newPos.y,list);
 		float deltaY=Mathf.Max(new float[]{deltaBackWheel,deltaFrontWheel,deltaYm});
