@@ -14,7 +14,7 @@ public class LoaderGUI : MonoBehaviour
     public float _xPos;
 
     float oldxPos;
-    float b;
+    float distance;
 
     public GUIStyle Helper;
     int helper;
@@ -28,7 +28,7 @@ public class LoaderGUI : MonoBehaviour
 
     void Start()
     {
-        b = (1600f - _xPos);
+        distance = (1600f - _xPos);
         oldxPos = _xPos;
         helper = (int)Mathf.Clamp((Random.Range(0, helpers.Length) + 0.5f), 0f, helpers.Length);
     }
@@ -44,7 +44,7 @@ public class LoaderGUI : MonoBehaviour
             Application.LoadLevel(PlayerPrefs.GetInt("LevelLoad"));//emergency level
             loaderstr = true;
         }
-        _load = 100 - (((b) - (_xPos - oldxPos)) / (b / 100));
+        _load = 100 - (((distance) - (_xPos - oldxPos)) / (distance / 100));
         if (_load > 100)
             _load = 100;
     }
