@@ -84,12 +84,12 @@ public class LoaderGUI : MonoBehaviour
             
         }
         
-        Texture2D BB = new Texture2D(1, 1);
-        BB.SetPixel(0, 0, new Color(0, 0, 0));
-        BB.Apply();
-        GUI.DrawTexture(new Rect(-1000, -1000, 5000, 1000), BB);
-        GUI.DrawTexture(new Rect(-1000, 1080, 5000, 1000), BB);
-        Destroy(BB);
+        Texture2D blackPixel = new Texture2D(1, 1);
+        blackPixel.SetPixel(0, 0, new Color(0, 0, 0));
+        blackPixel.Apply();
+        GUI.DrawTexture(new Rect(-1000, -1000, 5000, 1000), blackPixel);
+        GUI.DrawTexture(new Rect(-1000, 1080, 5000, 1000), blackPixel);
+        Destroy(blackPixel);
     }
 
 
