@@ -1016,8 +1016,8 @@ public partial class GameGUI : MonoBehaviour
 	
 	public void BonuseNewSet()
 	{
-		// Bonuses are granted only outside PvP and while the client status is 0.
-		if(!ClientScript.isPvP && (int)ClientScript.status == 0)
+		// Bonuses are granted only outside PvP and while the client status is NONE.
+		if(!ClientScript.isPvP && ClientScript.status == ClientScript.Status.NONE)
 		{
 			for(int q = 0; q < _gameData._TurnamentData.Count; q ++)
 			{
