@@ -10,7 +10,7 @@ public partial class GameGUI : MonoBehaviour {
 	void MainMenu() 
 	{
 		ClientScript.Disconnect();
-		ClearText.fontSize = (int)110;
+		ClearText.fontSize = 110;
 		ClearText.alignment = TextAnchor.MiddleCenter;
 		ClearText.font=LightFont;
 		ClearText.fontStyle=FontStyle.Normal;
@@ -43,7 +43,7 @@ public partial class GameGUI : MonoBehaviour {
         }
 #endregion
 		
-		ClearText.fontSize = (int)110;
+		ClearText.fontSize = 110;
 		ClearText.alignment = TextAnchor.MiddleCenter;
 		ClearText.font=LightFont;
 		ClearText.fontStyle=FontStyle.Normal;
@@ -194,7 +194,7 @@ public partial class GameGUI : MonoBehaviour {
 			GUI.DrawTexture(new Rect(1722, 576, 130, 20),Ticket_bg_down);
 			GUI.DrawTexture(new Rect(1726, 576, 125, 10),Ticket_loader);
 			GUI.Box(new Rect(1920 - 170*_correct, 540 - (161*_correct)/2 , 161*_correct, 161*_correct),"",Ticket_bg);
-			ClearText.fontSize = (int)(30);
+			ClearText.fontSize = 30;
 			ClearText.fontStyle= FontStyle.Bold;
 			// The parts of er are joined unpadded, so 5 minutes 7 seconds shows as "0:5:7".
 			if(GUI.Button(new Rect(1920 - 170*_correct, 540 - (161*_correct)/2 , 161*_correct, 161*_correct),"АКЦИЯ" +"\n"+er.Hours +":"+ er.Minutes+
@@ -245,7 +245,7 @@ public partial class GameGUI : MonoBehaviour {
 		GUI.DrawTexture(OnTop( new Rect(0, 0, 1920 , 55 * _correct)),Conbg);
 
 		ClearText.alignment = TextAnchor.MiddleLeft;
-		ClearText.fontSize = (int)(60);
+		ClearText.fontSize = 60;
 		ClearText.normal.textColor = Color_Four;
 		
 			if (!BuyMotoOffer && GUI.Button(OnTop(new Rect(1625, 0, 270, 85)), "", ClearText))
@@ -457,12 +457,12 @@ if(!BuyMotoOffer && GUI.Button(new Rect(0,250,350,600), "", ClearText)&& !_Concr
 			pos = koef + i *750-172;
 			float pos2=pos+350;
 			
-				BuyButton.fontSize = (int)(40);
+				BuyButton.fontSize = 40;
 				
 
 				ClearText.fontStyle= FontStyle.Bold;
 				ClearText.normal.textColor = Color_Four;
-				ClearText.fontSize = (int)(30);
+				ClearText.fontSize = 30;
 				ClearText.alignment = TextAnchor.UpperLeft;
 				//item
 				GUI.DrawTexture(new Rect(pos - 145, 190,1000,550), _itemTexture[i]);
@@ -569,7 +569,7 @@ if(!BuyMotoOffer && GUI.Button(new Rect(0,250,350,600), "", ClearText)&& !_Concr
 							// isInfoCloseTour.
 							GUI.Button(new Rect(pos, 190, 700, 541), "" + _itemName[i], TransparentPopupBg);
 							GUI.Box(new Rect(485, 260, 950, 560), "", PopupBg);
-							ClearText.fontSize = (int)(55 );
+							ClearText.fontSize = 55;
 								ClearText.fontStyle=FontStyle.Bold;
 								ClearText.alignment=TextAnchor.MiddleCenter;
      							GUI.Box(new Rect(535, 340, 850, 360), "" + HelpText[30], ClearText);
@@ -653,7 +653,7 @@ ClearText.alignment = TextAnchor.MiddleCenter;
 		GUI.color=new Color(GUI.color.r, GUI.color.g, GUI.color.b,1f);
 		GUI.color=new Color(GUI.color.r,GUI.color.g, GUI.color.b, 1f);
 		GUI.color=new Color(GUI.color.r, GUI.color.g, GUI.color.b,1f);
-		ClearText.fontSize = (int)(45);
+		ClearText.fontSize = 45;
 		ClearText.alignment = TextAnchor.MiddleCenter;
 		// This is a 1-based position counter, for example "3/5".
 		GUI.Box(new Rect(610, 680, 700, 541), "" + (_GlobalItemPos+1)+"/"+_DataLenght, ClearText);
