@@ -163,8 +163,6 @@ public partial class GameGUI : MonoBehaviour {
 
 	void ProfileGUI() {
 
-        bool wewewe = true;
-
 
 
         if (Input.GetMouseButton(0))
@@ -485,7 +483,7 @@ public partial class GameGUI : MonoBehaviour {
                 ButtonSound.Play();
             }
         }
-        else if (tracePos == wewewe)
+        else if (tracePos)
         {
             GUI.Box(OnTop(new Rect(10 * _correct, 0, 163 * _correct, 55 * _correct)), string.Empty, BackButton);
             if (GUI.Button(OnTop(new Rect(0, 0, 250 * _correct, 100 * _correct)), string.Empty, new GUIStyle()))

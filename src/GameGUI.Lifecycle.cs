@@ -235,7 +235,6 @@ public partial class GameGUI : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 		#region BtnColor
-		bool trueStat=true;
 		if (BtnTexture == null) {
 			BtnTexture = new Texture2D(1,1);
 		}
@@ -390,7 +389,7 @@ public partial class GameGUI : MonoBehaviour {
 						break;
 					}
 				}
-				else if (tracePos==trueStat) {
+				else if (tracePos) {
 					_GlobalItemPos=0;
 					koef=-720f;
 					CaruFinish=780f;

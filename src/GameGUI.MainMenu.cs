@@ -343,7 +343,6 @@ if (!BuyMotoOffer && GUI.Button(OnTop(new Rect(950, 0, 270, 85)), "", ClearText)
 	/// </summary>
 	void Company() 
 	{
-			bool TraceAct=true;
 		TopBarGUI();
 				if(tracePos==false){
 								GUI.Box(OnTop(new Rect(10 * _correct, 0, 163*_correct, 55*_correct)), "", BackButton);
@@ -380,7 +379,7 @@ if (!BuyMotoOffer && GUI.Button(OnTop(new Rect(950, 0, 270, 85)), "", ClearText)
 			}
 				}else
 					
-			if(tracePos==TraceAct){
+			if(tracePos){
 								GUI.Box(OnTop(new Rect(10 * _correct, 0, 163*_correct, 55*_correct)), "", BackButton);
 			if(!BuyMotoOffer && GUI.Button(OnTop(new Rect(0, 0, 250 * _correct, 100 * _correct)), "", new GUIStyle()))
 			{
