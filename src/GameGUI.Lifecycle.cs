@@ -496,8 +496,7 @@ public partial class GameGUI : MonoBehaviour {
 		// 16:9 the height is 1080 and the offset 0; at 19.5:9 (2340x1080) height is 886 and the
 		// offset is -97.
 		int widthGUI = 1920, heightGUI = (1920 * Screen.height) / Screen.width;
-		int _newOffsetGUI = (heightGUI - 1080) / 2;
-		offsetGUI = _newOffsetGUI;
+		offsetGUI = (heightGUI - 1080) / 2;
 		GameGUI.heightGUI = heightGUI;
 
 		AutoResize ();

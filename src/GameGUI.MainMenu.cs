@@ -454,7 +454,6 @@ if(!BuyMotoOffer && GUI.Button(new Rect(0,250,350,600), "", ClearText)&& !_Concr
 			// Each card is 750 units wide, offset by -172. With koef=780, card 0 sits at 608 and
 			// card 1 at 1358.
 			pos = koef + i *750-172;
-			float pos2=pos+350;
 			
 				BuyButton.fontSize = 40;
 				

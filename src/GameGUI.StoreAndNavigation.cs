@@ -25,24 +25,21 @@ public partial class GameGUI : MonoBehaviour
 	string TimeFormat(float timer)
 	{
 		TimeSpan time = TimeSpan.FromSeconds(timer);
-		string S_time = string.Format("{0:D1} Days\n{1:D2}:{2:D2}:{3:D2}", 
+		return string.Format("{0:D1} Days\n{1:D2}:{2:D2}:{3:D2}", 
 		                        time.Days, 
 		                        time.Hours, 
 		                        time.Minutes, 
 		                        time.Seconds);
-		
-		return S_time;
 	}
 	string TimeFormatProfile(float timer)
 	{//simple timeformat
 		TimeSpan time = TimeSpan.FromSeconds(timer);
-		string S_time = string.Format("{1:D2}:{2:D2}:{3:D2}:{4:D2}", 
+		return string.Format("{1:D2}:{2:D2}:{3:D2}:{4:D2}", 
 		                        time.Days, 
 		                        time.Hours, 
 		                        time.Minutes, 
 		                        time.Seconds, 
 		                        time.Milliseconds);
-		return S_time;
 	}
 	
 	//Работа с меню мышкой и кнопками
