@@ -209,12 +209,12 @@ public partial class GameGUI : MonoBehaviour {
 	}
 
 	void FixedUpdate () {
-		// While online, a ping is sent every time3 physics steps; a failed ping drops the
+		// While online, a ping is sent every pingInterval physics steps; a failed ping drops the
 		// connection and reloads this scene with code 5 so StartMenu shows the notice.
 		if (ClientScript.isPvP) {
-			timer3--;
-			if (timer3<=0) {
-				timer3=time3;
+			pingTimer--;
+			if (pingTimer<=0) {
+				pingTimer=pingInterval;
 				if (!ClientScript.sendPing()) {
 					ClientScript.Disconnect();
 					PlayerPrefs.SetInt ("ReturnAfterTrack",5);
@@ -500,21 +500,21 @@ public partial class GameGUI : MonoBehaviour {
 		GameGUI.heightGUI = heightGUI;
 
 		AutoResize ();
-		// Splash phase, counted in GUI calls: SplashBg until time5, then StartBg with the logo
-		// until time4, after which the normal menu is drawn.
-		if (timer4 < time4) {
+		// Splash phase, counted in GUI calls: SplashBg until logoStart, then StartBg with the logo
+		// until splashEnd, after which the normal menu is drawn.
+		if (splashTimer < splashEnd) {
 
-			if(timer4 < time5) {
+			if(splashTimer < logoStart) {
 				GUI.DrawTexture(new Rect(0, -offsetGUI, 1920, heightGUI), SplashBg);
 			} else {
 				GUI.DrawTexture(new Rect(0, -offsetGUI, 1920, heightGUI), StartBg);
-				if(timer4 >= 0) {
+				if(splashTimer >= 0) {
 					float koef = 0.7f;
 					GUI.DrawTexture(new Rect(960-1000*koef/2, 540-200*koef, 1000*koef, 400*koef), StartLogoTop);
 				}
 			}
 
-			timer4++;
+			splashTimer++;
 		} else {
             GUI.DrawTexture(new Rect(0, (1080 - heightGUI) / 2, widthGUI, heightGUI), bg);
 			// Online lobby screens replace the menu while their connection state is active.

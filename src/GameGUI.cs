@@ -12,7 +12,7 @@ public partial class GameGUI : MonoBehaviour
 
 	public Texture2D StartLogoDown;
 	
-	private int timer3;
+	private int pingTimer;
 	
 	private float lastMovePvP;
 	
@@ -530,17 +530,17 @@ public partial class GameGUI : MonoBehaviour
 	
 	private string TestSuccessBundle;
 	
-	private int time5 = 400;
+	private int logoStart = 400;
 	
-	private int time4 = 1000;
+	private int splashEnd = 1000;
 	
-	private int time3 = 25;
+	private int pingInterval = 25;
 	
 	private int numTrack = - 1;
 
 	private string nameRoom = "Race Name";
 
-	private static int timer4 = 0;
+	private static int splashTimer = 0;
 	
 	public string lastTooltip = " ";
 	
