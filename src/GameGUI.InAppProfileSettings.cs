@@ -252,7 +252,7 @@ public partial class GameGUI : MonoBehaviour {
 
         GUI.Box(new Rect(70, offsetProfileY + (790) + 15, 1350, 150), string.Empty + ProfileLang[1], ClearText);
 
-        int _itemD = 0;
+        int goldTournaments = 0;
 
         // The first counter is the number of set flags in BonuseTourThird, shown against the
         // number of tournaments, so the two lengths are expected to match.
@@ -260,11 +260,11 @@ public partial class GameGUI : MonoBehaviour {
         {
             if (BonuseTourThird[i])
             {
-                _itemD++;
+                goldTournaments++;
             }
         }
         ClearText.alignment = TextAnchor.UpperCenter;
-        GUI.Box(new Rect(645, offsetProfileY + (790) + 15, 300, 150), _itemD + "/" + _gameData._TurnamentData.Count, ClearText);
+        GUI.Box(new Rect(645, offsetProfileY + (790) + 15, 300, 150), goldTournaments + "/" + _gameData._TurnamentData.Count, ClearText);
 
         ClearText.alignment = TextAnchor.UpperLeft;
 
@@ -335,52 +335,52 @@ public partial class GameGUI : MonoBehaviour {
 
         GUI.Box(new Rect(70, offsetProfileY + (460) + 15, 1350, 150), string.Empty + ProfileLang[8], ClearText);
 
-        int _BikeData = 0;
-        int _BikeDataHide = 0;
+        int bikesBought = 0;
+        int bikesHidden = 0;
         for (int i = 0; i < _gameData._BikeData.Count; i++)
         {
             if (_gameData._BikeData[i]._itemBought && !_gameData._BikeData[i]._itemHide)
             {
-                _BikeData++;
+                bikesBought++;
             }  
             if(_gameData._BikeData[i]._itemHide)
             {
-                _BikeDataHide++;
+                bikesHidden++;
             }
         }
 
         ClearText.alignment = TextAnchor.UpperCenter;
         // Hidden bikes are removed from both sides of the count, so the ratio covers only visible
         // bikes. Example: 10 bikes, 2 hidden (one of them bought), 5 bought gives 4/8.
-        GUI.Box(new Rect(645, offsetProfileY + (460) + 15, 300, 150), _BikeData + "/" + (_gameData._BikeData.Count - _BikeDataHide), ClearText);
+        GUI.Box(new Rect(645, offsetProfileY + (460) + 15, 300, 150), bikesBought + "/" + (_gameData._BikeData.Count - bikesHidden), ClearText);
         ClearText.alignment = TextAnchor.UpperLeft;
 
         GUI.Box(new Rect(70, offsetProfileY + (560) + 15, 1350, 150), string.Empty + ProfileLang[7], ClearText);
-        int _WheelData = 0;
+        int wheelsBought = 0;
         for (int i = 0; i < _gameData._WheelData.Count; i++)
         {
             if (_gameData._WheelData[i]._itemBought)
             {
-                _WheelData++;
+                wheelsBought++;
             }
         }
         ClearText.alignment = TextAnchor.UpperCenter;
-        GUI.Box(new Rect(645, offsetProfileY + (560) + 15, 300, 150), _WheelData + "/" + _gameData._WheelData.Count, ClearText);
+        GUI.Box(new Rect(645, offsetProfileY + (560) + 15, 300, 150), wheelsBought + "/" + _gameData._WheelData.Count, ClearText);
         ClearText.alignment = TextAnchor.UpperLeft;
 
 
 
         for (int i = 0; i < _gameData._TurnamentData.Count; i++)
         {
-            string _itemLevelCar = string.Empty;
+            string tourTimeText = string.Empty;
             if (_gameData._TurnamentData[i]._itemOpened) {
 
                 float _itemLevelTime;
                 _itemLevelTime = 0;
 
-                bool _itemStatus;
+                bool allTracksTimed;
 
-                _itemStatus = true;
+                allTracksTimed = true;
 
                 // A tournament time is shown only when every track has a nonzero recorded time; a
                 // single zero leaves the cell empty rather than showing a partial sum.
@@ -389,12 +389,12 @@ public partial class GameGUI : MonoBehaviour {
                     _itemLevelTime += _gameData._TurnamentData[i].Tracks[j]._itemPositionTime;
                     if (_gameData._TurnamentData[i].Tracks[j]._itemPositionTime == 0)
                     {
-                        _itemStatus = false;
+                        allTracksTimed = false;
                     }
                 }
-                if (_itemStatus)
+                if (allTracksTimed)
                 {
-                    _itemLevelCar = TimeFormatProfile(_itemLevelTime);
+                    tourTimeText = TimeFormatProfile(_itemLevelTime);
                 }
             }
 
@@ -433,7 +433,7 @@ public partial class GameGUI : MonoBehaviour {
                     GUI.Box(new Rect(70, offsetProfileY + (1230 + (positionY)) + 15, 1350, 150), string.Empty + _gameData._TurnamentData[i]._itemNameEn, ClearText);
                 }
                 ClearText.alignment = TextAnchor.MiddleCenter;
-                GUI.Box(new Rect(645, offsetProfileY + (1230 + (positionY)) + 15, 300, 70), _itemLevelCar, ClearText);
+                GUI.Box(new Rect(645, offsetProfileY + (1230 + (positionY)) + 15, 300, 70), tourTimeText, ClearText);
                 ClearText.alignment = TextAnchor.UpperLeft;
             }
             else
@@ -459,7 +459,7 @@ public partial class GameGUI : MonoBehaviour {
                     GUI.Box(new Rect(1020, offsetProfileY + (1230 + (positionY)) + 15, 1350, 150), string.Empty + _gameData._TurnamentData[i]._itemNameEn, ClearText);
                 }
                 ClearText.alignment = TextAnchor.MiddleCenter;
-                GUI.Box(new Rect(1595, offsetProfileY + (1230 + (positionY)) + 15, 300, 70), _itemLevelCar, ClearText);
+                GUI.Box(new Rect(1595, offsetProfileY + (1230 + (positionY)) + 15, 300, 70), tourTimeText, ClearText);
                 ClearText.alignment = TextAnchor.UpperLeft;
             }
                
