@@ -477,63 +477,63 @@ if(!BuyMotoOffer && GUI.Button(new Rect(0,250,350,600), "", ClearText)&& !_Concr
 					TransparentPopupBg.alignment = TextAnchor.LowerCenter;
 						GUI.Box(new Rect(pos, 190, 700, 541), "" + _itemName[i], TransparentPopupBg);
 					ClearText.normal.textColor = Color_One;
-							int z=0,x=0,c=0;
+							int firstPlaces=0,topTwoPlaces=0,topThreePlaces=0;
 							for (int g=0;g<_gameData._TurnamentData[i].Tracks.Length;g++)
 							{
 								// A lower _itemLevelPosition means a better result. Position 1
-								// counts toward all three tallies, 2 toward x and c, 3 toward c
-								// only, and 4 toward none.
+								// counts toward all three tallies, 2 toward topTwoPlaces and
+								// topThreePlaces, 3 toward topThreePlaces only, and 4 toward none.
 								switch(_gameData._TurnamentData[i].Tracks[g]._itemLevelPosition)
 								{
 										case 4:
 								
 												break;
 										case 3:
-												c++;
+												topThreePlaces++;
 												break;
 										case 2:
-												x++;
-												c++;
+												topTwoPlaces++;
+												topThreePlaces++;
 												break;
 										case 1:
-												z++;
-												x++;
-												c++;
+												firstPlaces++;
+												topTwoPlaces++;
+												topThreePlaces++;
 												break;
 								}
 							}
-							float ZZ=0;
-							float XX=0;
-							float CC=0;
+							float BronzeTrackCount=0;
+							float SilverTrackCount=0;
+							float GoldenTrackCount=0;
 							ClearText.alignment = TextAnchor.MiddleRight;
 							for(int e=0; e < _gameData._TurnamentData[i].Tracks.Length; e++)
 							{
 							// A track counts for a tier when that tier's _Gold is 0.
 							if(_gameData._TurnamentData[i].Tracks[e]._BronzeStatusData._Gold==0)
 							{
-								ZZ++;
+								BronzeTrackCount++;
 							}
 							if(_gameData._TurnamentData[i].Tracks[e]._SilverStatusData._Gold==0 )
 							{
-								XX++;
+								SilverTrackCount++;
 							}
 							if(_gameData._TurnamentData[i].Tracks[e]._GoldStatusData._Gold==0)
 							{
-								CC++;
+								GoldenTrackCount++;
 							}
 							}
 							// The tiers are tested from gold down, so only the highest one reached
 							// by every track is drawn. A tournament with no tracks matches all
 							// three and shows gold.
-							if(CC==_gameData._TurnamentData[i].Tracks.Length)
+							if(GoldenTrackCount==_gameData._TurnamentData[i].Tracks.Length)
 							{
 								GUI.DrawTexture(new Rect(pos + 285, 720, (120*_correct)*0.8f, (120*_correct)*0.8f), Medal_Bg_Up_Gold);
 							}else
-							if(XX==_gameData._TurnamentData[i].Tracks.Length)
+							if(SilverTrackCount==_gameData._TurnamentData[i].Tracks.Length)
 							{
 								GUI.DrawTexture(new Rect(pos + 285, 720, (120*_correct)*0.8f, (120*_correct)*0.8f), Medal_Bg_Up_Silver);								
 							}else
-							if(ZZ==_gameData._TurnamentData[i].Tracks.Length)
+							if(BronzeTrackCount==_gameData._TurnamentData[i].Tracks.Length)
 							{
 								GUI.DrawTexture(new Rect(pos + 285, 720, (120*_correct)*0.8f, (120*_correct)*0.8f), Medal_Bg_Up_Bronze);	
 							}
@@ -592,10 +592,10 @@ ClearText.alignment = TextAnchor.MiddleCenter;
 					if(_gameData._TurnamentData[PlayerPrefs.GetInt("Tournament")].Tracks[i]._itemOpened)
 					{
 
-							int _dylc = PlayerPrefs.GetInt("Tournament");
+							int tournament = PlayerPrefs.GetInt("Tournament");
 							// Deaths are stored per tournament and track, for example
 							// "DeadCount_2_0". A missing key shows 0.
-							string _Dead = "DeadCount_"+_dylc+"_"+i;
+							string _Dead = "DeadCount_"+tournament+"_"+i;
 							GUI.DrawTexture(new Rect(pos + 288 + 65, 720, 80, 80), DeadTex);
 							TransparentPopupBg.alignment = TextAnchor.LowerLeft;
 							GUI.Box(new Rect(pos + 380 + 65, 715, 740, 80), "" + PlayerPrefs.GetInt(_Dead, 0), TransparentPopupBg);
