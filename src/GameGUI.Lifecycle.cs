@@ -301,8 +301,8 @@ public partial class GameGUI : MonoBehaviour {
 							SetArrayGameData(_NameHide);
 						}
 						if (_GlobalPos=="Turnament") {
-							GameData.TurnamentData _gMas=_gameData._TurnamentData[_GlobalItemPos];
-							_DataLenght=_gMas.Tracks.Length;
+							GameData.TurnamentData tournament=_gameData._TurnamentData[_GlobalItemPos];
+							_DataLenght=tournament.Tracks.Length;
 							_itemTexture = new Texture[_DataLenght];
 							_trackName=new string[_DataLenght];
 							_itemName = new string[_DataLenght];

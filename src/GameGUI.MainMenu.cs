@@ -175,7 +175,7 @@ public partial class GameGUI : MonoBehaviour {
 			
 			var myDate = System.DateTime.Now;
 			System.DateTime EndingData = System.DateTime.Now;
-			System.TimeSpan er= myDate.TimeOfDay;
+			System.TimeSpan timeLeft= myDate.TimeOfDay;
 			try
 			{
 				// The sale end time is stored as a DateTime.ToBinary value in a string. If the key
@@ -190,15 +190,15 @@ public partial class GameGUI : MonoBehaviour {
 				// hides that button for the frame.
 				return;
 			}
-			er=EndingData-myDate;	
+			timeLeft=EndingData-myDate;	
 			GUI.DrawTexture(new Rect(1722, 576, 130, 20),Ticket_bg_down);
 			GUI.DrawTexture(new Rect(1726, 576, 125, 10),Ticket_loader);
 			GUI.Box(new Rect(1920 - 170*_correct, 540 - (161*_correct)/2 , 161*_correct, 161*_correct),"",Ticket_bg);
 			ClearText.fontSize = 30;
 			ClearText.fontStyle= FontStyle.Bold;
-			// The parts of er are joined unpadded, so 5 minutes 7 seconds shows as "0:5:7".
-			if(GUI.Button(new Rect(1920 - 170*_correct, 540 - (161*_correct)/2 , 161*_correct, 161*_correct),"АКЦИЯ" +"\n"+er.Hours +":"+ er.Minutes+
-				":"+er.Seconds,ClearText)&& !In_AppSet)
+			// The parts of timeLeft are joined unpadded, so 5 minutes 7 seconds shows as "0:5:7".
+			if(GUI.Button(new Rect(1920 - 170*_correct, 540 - (161*_correct)/2 , 161*_correct, 161*_correct),"АКЦИЯ" +"\n"+timeLeft.Hours +":"+ timeLeft.Minutes+
+				":"+timeLeft.Seconds,ClearText)&& !In_AppSet)
 			{	
 				menuPosition = "Sale";
 			}

@@ -594,7 +594,7 @@ public partial class GameGUI : MonoBehaviour {
 			}
 			int FinishedRound = PlayerPrefs.GetInt("Tournament");
 			string TourIdKey = "TournamentGold" + FinishedRound;
-			int FinishedTour =  gold + PlayerPrefs.GetInt (TourIdKey);
+			int totalGold =  gold + PlayerPrefs.GetInt (TourIdKey);
 			if (TournireBonusGolden) {
 				GUI.DrawTexture (new Rect (845, 220 + offset - 10, 240, 240), Medal_Bg_Up_Gold);
 			}
@@ -606,7 +606,7 @@ public partial class GameGUI : MonoBehaviour {
 			}
 			GUI.DrawTexture (new Rect (780, 500 + offset, 150, 150), Gold );
 			GUI.DrawTexture (new Rect (970, 490 + offset - 10, 180, 180), Cristall );
-			GUI.Box(new Rect((255), (650 + offset), (1200), (80)),("+"+FinishedTour), (ClearText)); 
+			GUI.Box(new Rect((255), (650 + offset), (1200), (80)),("+"+totalGold), (ClearText)); 
 			GUI.Box(new Rect((465), (650 + offset), (1200), (80)),("+"+cristall), (ClearText)); 
 
 			ClearText.fontSize = 70;
