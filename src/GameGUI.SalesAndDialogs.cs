@@ -137,7 +137,7 @@ public partial class GameGUI : MonoBehaviour {
 		} 
 	}
 	/// <summary>
-	/// "CurrentStock" is never cleared in the code shown, so the last started sale is reloaded on
+	/// "CurrentStock" is never cleared, so the last started sale is reloaded on
 	/// every launch. stockIndex must still be a valid index into _StockData.
 	/// </summary>
 	void LoadCurrentSale()
