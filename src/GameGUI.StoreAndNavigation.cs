@@ -182,7 +182,7 @@ public void FreePurchase()
 		PlayerPrefs.SetInt("MotoNum",_itemMotoNum[index]);//Moto_Number.
 		PlayerPrefs.SetInt("CurrentMoto",index);
 		_gameData.SetMineBike(_itemMotoNum[index]-1);
-		SetArrayGameData(string.Empty+"Bike");
+		SetArrayGameData("Bike");
 		ButtonSound.clip = buttonSound[0];
 		ButtonSound.enabled = true;
 		ButtonSound.Play();
@@ -196,7 +196,7 @@ public void FreePurchase()
 
 		
 		menuPosition="Company";
-		SetArrayGameData(string.Empty+"Turnament");
+		SetArrayGameData("Turnament");
 		
 		_GlobalPos="Tour";
 		_GlobalItemPos=0;
@@ -232,7 +232,7 @@ public void FreePurchase()
 		_GlobalItemPos=0;
         koef = 780;
         CaruFinish = 780;
-		SetArrayGameData(string.Empty+"Money");
+		SetArrayGameData("Money");
 	}
 	
 	public void OpenTracks(int index)
