@@ -10,7 +10,7 @@ public partial class GameGUI : MonoBehaviour {
 	void MainMenu() 
 	{
 		ClientScript.Disconnect();
-		ClearText.fontSize = (int)110;
+		ClearText.fontSize = 110;
 		ClearText.alignment = TextAnchor.MiddleCenter;
 		ClearText.font=LightFont;
 		ClearText.fontStyle=FontStyle.Normal;
@@ -43,7 +43,7 @@ public partial class GameGUI : MonoBehaviour {
         }
 #endregion
 		
-		ClearText.fontSize = (int)110;
+		ClearText.fontSize = 110;
 		ClearText.alignment = TextAnchor.MiddleCenter;
 		ClearText.font=LightFont;
 		ClearText.fontStyle=FontStyle.Normal;
@@ -175,7 +175,7 @@ public partial class GameGUI : MonoBehaviour {
 			
 			var myDate = System.DateTime.Now;
 			System.DateTime EndingData = System.DateTime.Now;
-			System.TimeSpan er= myDate.TimeOfDay;
+			System.TimeSpan timeLeft= myDate.TimeOfDay;
 			try
 			{
 				// The sale end time is stored as a DateTime.ToBinary value in a string. If the key
@@ -190,15 +190,15 @@ public partial class GameGUI : MonoBehaviour {
 				// hides that button for the frame.
 				return;
 			}
-			er=EndingData-myDate;	
+			timeLeft=EndingData-myDate;	
 			GUI.DrawTexture(new Rect(1722, 576, 130, 20),Ticket_bg_down);
 			GUI.DrawTexture(new Rect(1726, 576, 125, 10),Ticket_loader);
 			GUI.Box(new Rect(1920 - 170*_correct, 540 - (161*_correct)/2 , 161*_correct, 161*_correct),"",Ticket_bg);
-			ClearText.fontSize = (int)(30);
+			ClearText.fontSize = 30;
 			ClearText.fontStyle= FontStyle.Bold;
-			// The parts of er are joined unpadded, so 5 minutes 7 seconds shows as "0:5:7".
-			if(GUI.Button(new Rect(1920 - 170*_correct, 540 - (161*_correct)/2 , 161*_correct, 161*_correct),"АКЦИЯ" +"\n"+er.Hours +":"+ er.Minutes+
-				":"+er.Seconds,ClearText)&& !In_AppSet)
+			// The parts of timeLeft are joined unpadded, so 5 minutes 7 seconds shows as "0:5:7".
+			if(GUI.Button(new Rect(1920 - 170*_correct, 540 - (161*_correct)/2 , 161*_correct, 161*_correct),"АКЦИЯ" +"\n"+timeLeft.Hours +":"+ timeLeft.Minutes+
+				":"+timeLeft.Seconds,ClearText)&& !In_AppSet)
 			{	
 				menuPosition = "Sale";
 			}
@@ -245,7 +245,7 @@ public partial class GameGUI : MonoBehaviour {
 		GUI.DrawTexture(OnTop( new Rect(0, 0, 1920 , 55 * _correct)),Conbg);
 
 		ClearText.alignment = TextAnchor.MiddleLeft;
-		ClearText.fontSize = (int)(60);
+		ClearText.fontSize = 60;
 		ClearText.normal.textColor = Color_Four;
 		
 			if (!BuyMotoOffer && GUI.Button(OnTop(new Rect(1625, 0, 270, 85)), "", ClearText))
@@ -343,7 +343,6 @@ if (!BuyMotoOffer && GUI.Button(OnTop(new Rect(950, 0, 270, 85)), "", ClearText)
 	/// </summary>
 	void Company() 
 	{
-			bool TraceAct=true;
 		TopBarGUI();
 				if(tracePos==false){
 								GUI.Box(OnTop(new Rect(10 * _correct, 0, 163*_correct, 55*_correct)), "", BackButton);
@@ -380,7 +379,7 @@ if (!BuyMotoOffer && GUI.Button(OnTop(new Rect(950, 0, 270, 85)), "", ClearText)
 			}
 				}else
 					
-			if(tracePos==TraceAct){
+			if(tracePos){
 								GUI.Box(OnTop(new Rect(10 * _correct, 0, 163*_correct, 55*_correct)), "", BackButton);
 			if(!BuyMotoOffer && GUI.Button(OnTop(new Rect(0, 0, 250 * _correct, 100 * _correct)), "", new GUIStyle()))
 			{
@@ -455,14 +454,13 @@ if(!BuyMotoOffer && GUI.Button(new Rect(0,250,350,600), "", ClearText)&& !_Concr
 			// Each card is 750 units wide, offset by -172. With koef=780, card 0 sits at 608 and
 			// card 1 at 1358.
 			pos = koef + i *750-172;
-			float pos2=pos+350;
 			
-				BuyButton.fontSize = (int)(40);
+				BuyButton.fontSize = 40;
 				
 
 				ClearText.fontStyle= FontStyle.Bold;
 				ClearText.normal.textColor = Color_Four;
-				ClearText.fontSize = (int)(30);
+				ClearText.fontSize = 30;
 				ClearText.alignment = TextAnchor.UpperLeft;
 				//item
 				GUI.DrawTexture(new Rect(pos - 145, 190,1000,550), _itemTexture[i]);
@@ -479,63 +477,63 @@ if(!BuyMotoOffer && GUI.Button(new Rect(0,250,350,600), "", ClearText)&& !_Concr
 					TransparentPopupBg.alignment = TextAnchor.LowerCenter;
 						GUI.Box(new Rect(pos, 190, 700, 541), "" + _itemName[i], TransparentPopupBg);
 					ClearText.normal.textColor = Color_One;
-							int z=0,x=0,c=0;
+							int firstPlaces=0,topTwoPlaces=0,topThreePlaces=0;
 							for (int g=0;g<_gameData._TurnamentData[i].Tracks.Length;g++)
 							{
 								// A lower _itemLevelPosition means a better result. Position 1
-								// counts toward all three tallies, 2 toward x and c, 3 toward c
-								// only, and 4 toward none.
+								// counts toward all three tallies, 2 toward topTwoPlaces and
+								// topThreePlaces, 3 toward topThreePlaces only, and 4 toward none.
 								switch(_gameData._TurnamentData[i].Tracks[g]._itemLevelPosition)
 								{
 										case 4:
 								
 												break;
 										case 3:
-												c++;
+												topThreePlaces++;
 												break;
 										case 2:
-												x++;
-												c++;
+												topTwoPlaces++;
+												topThreePlaces++;
 												break;
 										case 1:
-												z++;
-												x++;
-												c++;
+												firstPlaces++;
+												topTwoPlaces++;
+												topThreePlaces++;
 												break;
 								}
 							}
-							float ZZ=0;
-							float XX=0;
-							float CC=0;
+							float BronzeTrackCount=0;
+							float SilverTrackCount=0;
+							float GoldenTrackCount=0;
 							ClearText.alignment = TextAnchor.MiddleRight;
 							for(int e=0; e < _gameData._TurnamentData[i].Tracks.Length; e++)
 							{
 							// A track counts for a tier when that tier's _Gold is 0.
 							if(_gameData._TurnamentData[i].Tracks[e]._BronzeStatusData._Gold==0)
 							{
-								ZZ++;
+								BronzeTrackCount++;
 							}
 							if(_gameData._TurnamentData[i].Tracks[e]._SilverStatusData._Gold==0 )
 							{
-								XX++;
+								SilverTrackCount++;
 							}
 							if(_gameData._TurnamentData[i].Tracks[e]._GoldStatusData._Gold==0)
 							{
-								CC++;
+								GoldenTrackCount++;
 							}
 							}
 							// The tiers are tested from gold down, so only the highest one reached
 							// by every track is drawn. A tournament with no tracks matches all
 							// three and shows gold.
-							if(CC==_gameData._TurnamentData[i].Tracks.Length)
+							if(GoldenTrackCount==_gameData._TurnamentData[i].Tracks.Length)
 							{
 								GUI.DrawTexture(new Rect(pos + 285, 720, (120*_correct)*0.8f, (120*_correct)*0.8f), Medal_Bg_Up_Gold);
 							}else
-							if(XX==_gameData._TurnamentData[i].Tracks.Length)
+							if(SilverTrackCount==_gameData._TurnamentData[i].Tracks.Length)
 							{
 								GUI.DrawTexture(new Rect(pos + 285, 720, (120*_correct)*0.8f, (120*_correct)*0.8f), Medal_Bg_Up_Silver);								
 							}else
-							if(ZZ==_gameData._TurnamentData[i].Tracks.Length)
+							if(BronzeTrackCount==_gameData._TurnamentData[i].Tracks.Length)
 							{
 								GUI.DrawTexture(new Rect(pos + 285, 720, (120*_correct)*0.8f, (120*_correct)*0.8f), Medal_Bg_Up_Bronze);	
 							}
@@ -569,7 +567,7 @@ if(!BuyMotoOffer && GUI.Button(new Rect(0,250,350,600), "", ClearText)&& !_Concr
 							// isInfoCloseTour.
 							GUI.Button(new Rect(pos, 190, 700, 541), "" + _itemName[i], TransparentPopupBg);
 							GUI.Box(new Rect(485, 260, 950, 560), "", PopupBg);
-							ClearText.fontSize = (int)(55 );
+							ClearText.fontSize = 55;
 								ClearText.fontStyle=FontStyle.Bold;
 								ClearText.alignment=TextAnchor.MiddleCenter;
      							GUI.Box(new Rect(535, 340, 850, 360), "" + HelpText[30], ClearText);
@@ -594,10 +592,10 @@ ClearText.alignment = TextAnchor.MiddleCenter;
 					if(_gameData._TurnamentData[PlayerPrefs.GetInt("Tournament")].Tracks[i]._itemOpened)
 					{
 
-							int _dylc = PlayerPrefs.GetInt("Tournament");
+							int tournament = PlayerPrefs.GetInt("Tournament");
 							// Deaths are stored per tournament and track, for example
 							// "DeadCount_2_0". A missing key shows 0.
-							string _Dead = "DeadCount_"+_dylc+"_"+i;
+							string _Dead = "DeadCount_"+tournament+"_"+i;
 							GUI.DrawTexture(new Rect(pos + 288 + 65, 720, 80, 80), DeadTex);
 							TransparentPopupBg.alignment = TextAnchor.LowerLeft;
 							GUI.Box(new Rect(pos + 380 + 65, 715, 740, 80), "" + PlayerPrefs.GetInt(_Dead, 0), TransparentPopupBg);
@@ -653,7 +651,7 @@ ClearText.alignment = TextAnchor.MiddleCenter;
 		GUI.color=new Color(GUI.color.r, GUI.color.g, GUI.color.b,1f);
 		GUI.color=new Color(GUI.color.r,GUI.color.g, GUI.color.b, 1f);
 		GUI.color=new Color(GUI.color.r, GUI.color.g, GUI.color.b,1f);
-		ClearText.fontSize = (int)(45);
+		ClearText.fontSize = 45;
 		ClearText.alignment = TextAnchor.MiddleCenter;
 		// This is a 1-based position counter, for example "3/5".
 		GUI.Box(new Rect(610, 680, 700, 541), "" + (_GlobalItemPos+1)+"/"+_DataLenght, ClearText);

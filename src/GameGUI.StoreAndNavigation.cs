@@ -25,24 +25,21 @@ public partial class GameGUI : MonoBehaviour
 	string TimeFormat(float timer)
 	{
 		TimeSpan time = TimeSpan.FromSeconds(timer);
-		string S_time = string.Format("{0:D1} Days\n{1:D2}:{2:D2}:{3:D2}", 
+		return string.Format("{0:D1} Days\n{1:D2}:{2:D2}:{3:D2}", 
 		                        time.Days, 
 		                        time.Hours, 
 		                        time.Minutes, 
 		                        time.Seconds);
-		
-		return S_time;
 	}
 	string TimeFormatProfile(float timer)
 	{//simple timeformat
 		TimeSpan time = TimeSpan.FromSeconds(timer);
-		string S_time = string.Format("{1:D2}:{2:D2}:{3:D2}:{4:D2}", 
+		return string.Format("{1:D2}:{2:D2}:{3:D2}:{4:D2}", 
 		                        time.Days, 
 		                        time.Hours, 
 		                        time.Minutes, 
 		                        time.Seconds, 
 		                        time.Milliseconds);
-		return S_time;
 	}
 	
 	//Работа с меню мышкой и кнопками
@@ -185,7 +182,7 @@ public void FreePurchase()
 		PlayerPrefs.SetInt("MotoNum",_itemMotoNum[index]);//Moto_Number.
 		PlayerPrefs.SetInt("CurrentMoto",index);
 		_gameData.SetMineBike(_itemMotoNum[index]-1);
-		SetArrayGameData(string.Empty+"Bike");
+		SetArrayGameData("Bike");
 		ButtonSound.clip = buttonSound[0];
 		ButtonSound.enabled = true;
 		ButtonSound.Play();
@@ -199,7 +196,7 @@ public void FreePurchase()
 
 		
 		menuPosition="Company";
-		SetArrayGameData(string.Empty+"Turnament");
+		SetArrayGameData("Turnament");
 		
 		_GlobalPos="Tour";
 		_GlobalItemPos=0;
@@ -235,7 +232,7 @@ public void FreePurchase()
 		_GlobalItemPos=0;
         koef = 780;
         CaruFinish = 780;
-		SetArrayGameData(string.Empty+"Money");
+		SetArrayGameData("Money");
 	}
 	
 	public void OpenTracks(int index)
