@@ -137,8 +137,8 @@ public partial class GameGUI : MonoBehaviour {
 		} 
 	}
 	/// <summary>
-	/// "CurrentStock" is never cleared, so the last started sale is reloaded on
-	/// every launch. stockIndex must still be a valid index into _StockData.
+	/// "CurrentStock" is never cleared, so the last started sale is reloaded on every launch.
+	/// stockIndex must still be a valid index into _StockData.
 	/// </summary>
 	void LoadCurrentSale()
 	{
